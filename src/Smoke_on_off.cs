@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it changes nothing at runtime.
+/// </summary>
+public class Smoke_on_off : MonoBehaviour {
+    
+
+    // Use this for initialization
+    void Start () {
+
+    }
+    
+    // Update is called once per frame
+    void Update () {
+    }
+
+}
