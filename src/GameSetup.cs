@@ -833,9 +833,9 @@ public class GameSetup : MonoBehaviour
     public void unlock_all_levels()
     {
 
-        // Equality is used, so the unlock happens only with a balance of exactly 10000, and no
-        // coins are deducted.
-        if (PlayerPrefs.GetInt("CashPref") == 10000)
+        // The unlock needs a balance of at least 10000; no coins are deducted here (a button calls
+        // CoinsDeduction for that).
+        if (PlayerPrefs.GetInt("CashPref") >= 10000)
         {
             PlayerPrefs.SetInt("MissionOpen", 5);
             PlayerPrefs.SetInt("Mission1LevelOpen", 5);
@@ -851,7 +851,7 @@ public class GameSetup : MonoBehaviour
     }
     public void remove_ads()
     {
-        if (PlayerPrefs.GetInt("CashPref") == 20000)
+        if (PlayerPrefs.GetInt("CashPref") >= 20000)
         {
             GameAnalytics.NewDesignEvent("UINavigation:RemoveAds_20000Coins", 0);
         }

@@ -39,13 +39,11 @@ public class MoveTowards : MonoBehaviour
     
 	void Update ()
     {
-			// Distance is measured to the previous frame's target, so advancing happens one frame
-			// after arrival.
-			distance = Vector3.Distance (transform.position, target.position);
-		
 		if (targertArray.Length != 0) {
 			target = targertArray [pointCount];
 		}
+			// Distance is measured to this frame's target, so each waypoint counts once.
+			distance = Vector3.Distance (transform.position, target.position);
         // This is the distance left till the target
         if (distance == (0.0f))
         {

@@ -324,6 +324,10 @@ public class RobotTransformation : MonoBehaviour
 
     public void WatchRewardedVideo()
     {
+        if (AdsPlugin.Instance.rewardedAvailable())
+        {
+            AdsPlugin.Instance.showRewardedVideo();
+        }
     }
 
     public void hulk_panel_back()

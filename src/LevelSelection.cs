@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The level chosen on the level selection screen (not in this commit).
+/// </summary>
+public class LevelSelection : MonoBehaviour
+{
+    public static int LevelSelect = 1;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The player chosen on the player selection screen (not in this commit).
+/// </summary>
+public class PlayerSelection : MonoBehaviour
+{
+    public static int SelectCount = 0;
+}

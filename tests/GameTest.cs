@@ -1,0 +1,57 @@
+using System.Linq;
+using GameAnalyticsSDK;
+using UnityEngine;
+using Xunit;
+
+// The game's state is static, as Unity's is: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a fresh install: no objects, no prefs, the statics at their first values.
+/// </summary>
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Scenes.Register();
+        EngineHost.Reset();
+        AdsPlugin.Reset();
+        PlayerPrefs.DeleteAll();
+        GameAnalytics.Events.Clear();
+        LevelSelection.LevelSelect = 1;
+        MissionSelection.MissionSelect = 1;
+        PlayerSelection.SelectCount = 0;
+        Tutorial.isTutorialMode = false;
+        Tutorial.progressCount = 0;
+        RobotTransformation.transformationbool = false;
+        LaserRewardedVideo.LASERRewardedVideobool = false;
+        Hulk_rewarded_video.hulkrewardedbool = false;
+        HealthRewardedVideo.healthincreasebool = false;
+        KnifeAttack.KnifeAttckbool = false;
+        KnifeAttack.KnifeVideoBool = false;
+        GameSetup.move_to_next_level_bool = false;
+        PrivacyPolicyHandler.isPanelActive = false;
+    }
+
+    protected static void Run(float seconds) { EngineHost.Run(seconds); }
+
+    protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+    /// <summary>Loads the game scene and runs it past Start.</summary>
+    protected static GameSetup PlayGame()
+    {
+        EngineHost.Load("GamePlay");
+        Run(0.1f);
+        return Find<GameSetup>("GameManager");
+    }
+
+    protected static bool Sent(string designEvent)
+    {
+        return GameAnalytics.Events.OfType<GADesignEvent>().Any(e => e.EventName == designEvent);
+    }
+
+    protected static void AssertNoException()
+    {
+        Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception"));
+    }
+}
