@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ScriptTests : GameTest
+{
+    const string Story1 = "Cop: Where is MR. RB \nPrisoner: He is in the city club, catch him if u can.";
+
+    static void Scene(string name, int index, Action build) { EngineHost.RegisterScene(name, index, build); EngineHost.Load(name); }
+
+    static GameObject Go(string name, Transform parent = null, bool active = true)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(parent); go.SetActive(active);
+        return go;
+    }
+
+    static Vector3 V(float x, float z) { return new Vector3(x, 0, z); }
+
+    // A mover with its Animation; waypoints under MovingPoints, or in its inspector array.
+    static MoveTowards Mover(Vector3[] points, bool underMovingPoints)
+    {
+        MoveTowards mover = null;
+        Scene("Stage1", 10, () =>
+        {
+            Transform root = Go("MovingPoints").transform;
+            Transform[] wp = points.Select((p, i) => { Transform t = Go("Point" + i, root).transform; t.position = p; return t; }).ToArray();
+            GameObject car = Go("PoliceCar");
+            car.AddComponent<Animation>();
+            (mover = car.AddComponent<MoveTowards>()).isMove = true;
+            if (underMovingPoints) mover.MovingPoints = root; else mover.targertArray = wp;
+        });
+        return mover;
+    }
+
+    // The order in which the mover first stands on each waypoint.
+    static List<int> Visits(MoveTowards mover, Vector3[] points)
+    {
+        var order = new List<int>();
+        for (int s = 0; s < 150; s++)
+        {
+            EngineHost.Step();
+            int i = Array.IndexOf(points, mover.transform.position);
+            if (i >= 0 && !order.Contains(i)) order.Add(i);
+        }
+        return order;
+    }
+
+    static TextTyping Story(string stage, int index, string inspectorText = "")
+    {
+        TextTyping typing = null;
+        Scene(stage, index, () =>
+        {
+            GameObject panel = Go("StoryPanel");
+            typing = panel.AddComponent<TextTyping>();
+            typing.StoryText = inspectorText;
+            typing.StoryBoard = Go("StoryText", panel.transform).AddComponent<Text>();
+            typing.audioSource = panel.AddComponent<AudioSource>();
+            typing.clip = AudioClip.Create("typing", 4410, 1, 44100, false);
+        });
+        return typing;
+    }
+
+    [Fact]
+    public void J24_MoveTowardsVisitsEachWaypointInOrderThenFinishesLevel()
+    {
+        GameSetup.isLevelFinish = false;
+        Vector3[] points = { V(0, 2), V(2, 2), V(2, 0) };
+        MoveTowards mover = Mover(points, true);
+        Assert.Equal(new[] { 0, 1, 2 }, Visits(mover, points));
+        Assert.Equal(points[2], mover.transform.position);
+        Assert.True(!mover.isMove && mover.GetComponent<Animation>().IsPlaying("idle") && GameSetup.isLevelFinish);
+        Assert.Single(EngineHost.Log, l => l == "Reached");
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J25_MiniMapCameraFollowsSelectedPlayerAtFixedHeight()
+    {
+        PlayerSelection.SelectCount = 1;
+        PlayGame();
+        MiniMapCameraFollow cam = Find<MiniMapCameraFollow>("MiniMapCamera");
+        Transform robot = cam.player[1];
+        Assert.Same(robot, cam.target);
+        robot.position = new Vector3(30, 5, -40);
+        robot.eulerAngles = new Vector3(0, 90, 0);
+        Run(0.02f);
+        Assert.Equal(new Vector3(30, 80, -40), cam.transform.position);
+        Assert.Equal(0, cam.transform.eulerAngles.y, 3);
+        cam.rotataion = true;
+        Run(0.02f);
+        Assert.Equal(90, cam.transform.eulerAngles.y, 3);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J26_RotationWhilePaused_ObjectState_LightsHideAfter3s()
+    {
+        ObjectRotation spin = null; ObjectState state = null; GameObject light = null;
+        Scene("Stage1", 10, () =>
+        {
+            spin = Go("Fan").AddComponent<ObjectRotation>();
+            spin.x = true; spin.speed = 90;
+            state = Go("Switch").AddComponent<ObjectState>();
+            state.specificGameobject = Go("Gate");
+            light = Go("SirenLight", null, false);
+            Go("Siren").AddComponent<Lightsonoff>().light = light;
+        });
+        Time.timeScale = 0;
+        Run(0.5f);
+        Assert.Equal(45, spin.transform.eulerAngles.x, 2);
+        state.ChangeStatus(false);
+        Assert.False(state.specificGameobject.activeSelf);
+        state.ChangeStatus(true);
+        Assert.True(state.specificGameobject.activeSelf);
+        Time.timeScale = 1;
+        Run(2.9f);
+        Assert.True(light.activeSelf);
+        Run(0.2f);
+        Assert.False(light.activeSelf);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J27_TextTypingTypesLevelStoryWithSound_HidesWhenDone_Skip()
+    {
+        TextTyping t = Story("Stage1", 10);
+        Run(1.02f);
+        Assert.Equal(Story1.Substring(0, 10), t.StoryBoard.text);
+        Assert.Equal(10, t.audioSource.Played.Count(c => c == t.clip));
+        Run(Story1.Length * 0.1f - 1);
+        Assert.Equal(Story1, t.StoryBoard.text);
+        Assert.True(t.gameObject.activeSelf);
+        Run(1.2f);
+        Assert.False(t.gameObject.activeSelf);
+
+        t = Story("Stage6", 11);
+        Run(0.02f);
+        Assert.StartsWith("Cop: Your brother is involved in drug dealing? \nRB: yes.", t.StoryText);
+        t.Skip();
+        Assert.False(t.gameObject.activeSelf);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J28_MissionStoryShowsImagesAndTextsByClipLengths_ThenStartsGame_Skip()
+    {
+        MissionStory story = null; GameObject cam = null;
+        AudioClip C(string n, int s) => AudioClip.Create(n, s * 1000, 1, 1000, false);
+        AudioClip[] clips = { C("a1", 1), C("a2", 2), C("b1", 1), C("b2", 1) };
+        Scene("MissionStory", 12, () =>
+        {
+            GameObject go = Go("Story");
+            go.AddComponent<AudioSource>(); story = go.AddComponent<MissionStory>();
+            story.Images = new[] { Go("Image1", go.transform, false), Go("Image2", go.transform, false) };
+            GameObject[] T(int i) => new[] { Go("Text1", story.Images[i].transform, false), Go("Text2", story.Images[i].transform, false) };
+            story.text1 = T(0); story.text2 = T(1);
+            story.audioClip1 = clips.Take(2).ToArray(); story.audioClip2 = clips.Skip(2).ToArray();
+            story.MainCamera = cam = Go("Main Camera", null, false);
+            cam.tag = "MainCamera"; cam.AddComponent<Camera>();
+        });
+        AudioSource src = story.GetComponent<AudioSource>();
+        // Shown images, image 1's texts, image 2's texts, then the clip playing.
+        string Shown() => string.Concat(story.Images.Concat(story.text1).Concat(story.text2).Select(g => g.activeInHierarchy ? "1" : "0")) + src.Played.Last().name;
+        var seen = new List<string>();
+        foreach (float t in new[] { 0.5f, 1, 1, 1, 1 }) { Run(t); seen.Add(Shown()); }
+        Assert.Equal(new[] { "101000a1", "100100a2", "100100a2", "010010b1", "010001b2" }, seen);
+        Assert.False(MissionStory.GameStarted);
+        Run(1);
+        Assert.Equal(clips, src.Played);
+        Assert.True(MissionStory.GameStarted && !story.gameObject.activeSelf);
+        Assert.Same(cam.GetComponent<Camera>(), Camera.main);
+
+        EngineHost.Load("MissionStory");
+        Run(0.5f);
+        Assert.False(MissionStory.GameStarted);
+        story.SkipBtn();
+        Assert.True(MissionStory.GameStarted && cam.activeSelf && !story.gameObject.activeSelf);
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J29_MoreAppsRateUsChangeSceneUnlockAllMonsters()
+    {
+        GameSetup game = PlayGame();
+        game.MoreFun.GetComponent<Button>().onClick.Invoke();
+        game.RateUs.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(new[] { "https://play.google.com/store/apps/developer?id=Sample%20Studio&hl=en",
+            "https://play.google.com/store/apps/details?id=com.example.game&hl=en" }, Application.OpenedURLs);
+        game.ChangeScene(1);
+        Run(0.02f);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+
+        game = PlayGame();
+        game.RateUs.transform.parent.parent.Find("GameOverDialogue").Find("UnlockAllMonstersBtn").GetComponent<Button>().onClick.Invoke();
+        Run(0.02f);
+        Assert.Equal("PlayerSelection", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, PlayerPrefs.GetInt("gotoPlayerSelection"));
+        Assert.True(Sent("Inapp:AfterGameOver:Unlock_all_monsters_btnClicked"));
+        AssertNoException();
+    }
+
+    // The inspector fallbacks: a waypoint array without MovingPoints (two points: the old slip stopped at the first),
+    // and a minimap whose SelectCount matches no player keeps its inspector target.
+    [Fact]
+    public void Rules_InspectorWaypointArray_MiniMapKeepsTargetForUnknownSelection()
+    {
+        Vector3[] points = { V(3, 0), V(3, 3) };
+        MoveTowards mover = Mover(points, false);
+        Assert.Equal(new[] { 0, 1 }, Visits(mover, points));
+        Assert.Equal(points[1], mover.transform.position);
+
+        PlayerSelection.SelectCount = 5;
+        PlayGame();
+        MiniMapCameraFollow cam = Find<MiniMapCameraFollow>("MiniMapCamera");
+        Assert.Same(GameObject.FindGameObjectWithTag("Player").transform, cam.target);
+        AssertNoException();
+    }
+
+    // Two-digit stage numbers are read whole; a level without a story types the inspector text.
+    [Fact]
+    public void Rules_TextTypingTwoDigitStageAndLevelWithoutStory()
+    {
+        TextTyping t = Story("Stage16", 13, "x");
+        Run(0.02f);
+        Assert.StartsWith("Cop: Who is involved in explosives smuggling.", t.StoryText);
+        t = Story("Stage3", 14, "Find the key");
+        Run(1.3f);
+        Assert.Equal("Find the key", t.StoryBoard.text);
+        AssertNoException();
+    }
+}
