@@ -4,7 +4,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.Video;
 
 public static partial class Scenes
 {
@@ -22,25 +21,16 @@ public static partial class Scenes
 
     static void BuildSplash()
     {
-        MainCamera("Main Camera", Vector3.zero, Vector3.zero);
-        Transform canvas = Obj("Canvas").transform;
-        GameObject bar = Obj("LoadingBar", canvas);
-        SplashScreen splash = Obj("SplashScreen").AddComponent<SplashScreen>();
-        splash.sceneToLoad = "MainMenu";
-        splash.InnerBar = Img("InnerBar", bar.transform);
-        splash.dummyloading = Obj("DummyLoading", canvas);
-        splash.vd = Obj("VideoPlayer").AddComponent<VideoPlayer>();
+        Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = "MainMenu";
     }
 
     static void BuildMainMenu()
     {
-        MainCamera("Main Camera", Vector3.zero, Vector3.zero);
         Transform canvas = Obj("Canvas").transform;
 
         Obj("TimeManagement").AddComponent<TimeManagement>();
 
-        // Bonus i is Cash, LevelsUnlock, MonsterUnlock, RemoveAds; each button has an Image and a
-        // child Image, and a click claims that bonus.
+        // Each bonus button has an Image and a child Image; a click claims that bonus.
         DailyBonus dailyBonus = Obj("DailyBonus").AddComponent<DailyBonus>();
         dailyBonus.dailyBonusUIObject = Obj("DailyBonusPanel", canvas, false);
         DailyBonus.BonusType[] types =
@@ -52,7 +42,7 @@ public static partial class Scenes
         for (int i = 0; i < types.Length; i++)
         {
             int id = i;
-            Button button = Btn("Bonus" + (i + 1), dailyBonus.dailyBonusUIObject.transform, true, () => dailyBonus.GiveBonus(id));
+            Button button = BtnObj("Bonus" + (i + 1), dailyBonus.dailyBonusUIObject.transform, true, () => dailyBonus.GiveBonus(id)).GetComponent<Button>();
             Img("Icon", button.transform);
             dailyBonus.dailyBonuses[i] = new DailyBonus.Bonus { bonusType = types[i], bonusAmount = 200, bonusButton = button };
         }
@@ -80,8 +70,6 @@ public static partial class Scenes
         tour.tutorialText = Txt("TutorialText", tour.tutorialPanel.transform);
     }
 
-    // ---- one helper per repeated shape ----
-
     static GameObject Obj(string name, Transform parent = null, bool active = true, string tag = null)
     {
         GameObject go = new GameObject(name);
@@ -97,13 +85,6 @@ public static partial class Scenes
         GameObject go = Obj(name, parent, active, tag);
         go.transform.position = position;
         return go;
-    }
-
-    static Camera MainCamera(string name, Vector3 position, Vector3 euler)
-    {
-        GameObject go = At(name, null, position, true, "MainCamera");
-        go.transform.eulerAngles = euler;
-        return go.AddComponent<Camera>();
     }
 
     static RectTransform Rect(string name, Transform parent, Vector2 position, Vector2 size)
@@ -129,20 +110,10 @@ public static partial class Scenes
     }
 
     // A button (Image + Button); a click runs the handlers in order, as wired in the inspector.
-    static Button Btn(string name, Transform parent, bool active, params UnityAction[] onClick)
+    static GameObject BtnObj(string name, Transform parent, bool active, params UnityAction[] onClick)
     {
         Button button = Img(name, parent, active).gameObject.AddComponent<Button>();
         foreach (UnityAction action in onClick) button.onClick.AddListener(action);
-        return button;
-    }
-
-    static GameObject BtnObj(string name, Transform parent, bool active, params UnityAction[] onClick)
-    {
-        return Btn(name, parent, active, onClick).gameObject;
-    }
-
-    static AudioClip Clip(string name)
-    {
-        return AudioClip.Create(name, 44100, 1, 44100, false);
+        return button.gameObject;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the level 5 cutscene for duration seconds, then turns it off and, when asked, finishes
-/// the level.
+/// the level. GamePlay calls StartCutScene every physics step, so only the first call starts it.
 /// </summary>
 public class CutsceneController : MonoBehaviour
 {
@@ -11,10 +11,6 @@ public class CutsceneController : MonoBehaviour
 
     bool started;
 
-    /// <summary>
-    /// GamePlay calls this on every physics step once level 5 is won, so only the first call
-    /// starts the cutscene.
-    /// </summary>
     public void StartCutScene(bool finishLevel)
     {
         if (started)

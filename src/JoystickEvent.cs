@@ -6,9 +6,6 @@ public class JoystickEvent : MonoBehaviour
 
     public GameObject character;
 
-    /// <summary>
-    /// Takes the active object tagged "Player" as the character the joystick moves.
-    /// </summary>
     public void AssignCharacter()
     {
         character = GameObject.FindGameObjectWithTag("Player");

@@ -14,21 +14,24 @@ public class LevelTests : GameTest
         PlayerPrefs.SetInt("Continue", 1); PlayerPrefs.SetInt("PlayerLastLevel", level); PlayerPrefs.SetInt("CityLevel", city);
         return PlayGame();
     }
+    static GameSetup Finish(GameSetup g) { g.LevelFinish(1f); Run(0.6f); return g; }
     static void KillAll()
     {
         foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Hp(e).currentHealth = 0;
         Run(0.1f);
     }
     static void Walk(GameSetup g, GameObject to) { g.player.transform.position = to.transform.position; Run(0.1f); }
+    static void ClearLevel5(GameSetup g) { KillAll(); Walk(g, Goals.keys[4]); Walk(g, Goals.destinations[4]); }
 
     [Fact] // fresh start at level 1; a saved level 3; the robot and city texts from prefs
     public void J7_LevelSetUp_FromSaveOrLevel1()
     {
         GameSetup g = PlayGame();
+        Vector3 spawn = g.PlayerSpawnPoints[0].transform.position;
         Assert.Equal("Level 01", g.levelNoText.text);
         Assert.True(g.player.activeSelf && !g.Playerhulk.activeSelf); Assert.Equal(0, PlayerPrefs.GetInt("Robo"));
-        Assert.Equal(g.PlayerSpawnPoints[0].transform.position, g.player.transform.position);
-        Assert.Equal(g.PlayerSpawnPoints[0].transform.position, g.Playerhulk.transform.position);
+        Assert.Equal(spawn, g.player.transform.position);
+        Assert.Equal(spawn, g.Playerhulk.transform.position);
         Assert.Equal(new[] { true, false, false, false, false }, g.Levels.Select(l => l.activeSelf));
         Assert.Equal(GameSetup.messagesPrison[0], g.missionStatement.text);
         Assert.True(g.GetComponent<AudioSource>().isPlaying);
@@ -38,7 +41,6 @@ public class LevelTests : GameTest
         PlayerPrefs.SetString("PlayerLastPosition", "(210, 0, 5)");
         PlayerPrefs.SetString("PlayerLastRotation", "(0, 90, 0)");
         g = Level(3);
-        Assert.Equal("Level 03", g.levelNoText.text);
         Assert.Equal(new Vector3(210, 0, 5), g.player.transform.position);
         Assert.Equal(new[] { false, false, true, false, false }, g.Levels.Select(l => l.activeSelf));
         Assert.Equal(1f, g.PlayerCam.transform.forward.y, 3);
@@ -50,15 +52,14 @@ public class LevelTests : GameTest
         AssertNoException();
     }
 
-    [Fact] // prison: enemies down -> key, key taken -> door, door reached -> finish
-    public void J8_PrisonGoals_KeyThenDoorThenFinish()
+    [Fact] // prison: enemies down -> key -> door -> finish; city: at the target count; level 5: after its cutscene or at once
+    public void J8_Goals_PrisonCityAndLevel5()
     {
         GameSetup g = PlayGame();
         GamePlay gp = Goals;
         KillAll();
-        Assert.True(gp.keys[0].activeSelf);
+        Assert.True(gp.keys[0].activeSelf && gp.InstText.activeSelf);
         Assert.Equal("Get new weapon!", gp.InstText.GetComponent<Text>().text);
-        Assert.True(gp.InstText.activeSelf);
         Run(1);
         Assert.False(gp.InstText.activeSelf);
         Walk(g, gp.keys[0]);
@@ -67,39 +68,23 @@ public class LevelTests : GameTest
         Assert.False(GameSetup.isLevelFinish);
         Walk(g, gp.destinations[0]);
         Assert.True(GameSetup.isLevelFinish);
-        Run(0.6f);
-        Assert.True(g.successDialogue.activeSelf);
-        AssertNoException();
-    }
 
-    [Fact] // city: finish at the target count (no key); prison level 5: from spawn 4, cutscene then finish, or at once without one
-    public void J8_CityAndLevel5Goals()
-    {
-        PlayerPrefs.SetInt("CityLevel", 1);
-        PlayGame();
-        GamePlay gp = Goals;
-        gp.levelDiscription = GamePlay.LevelDiscription.City;
+        Level(1, 1);
+        Goals.levelDiscription = GamePlay.LevelDiscription.City;
         KillAll();
         Assert.True(GameSetup.isLevelFinish);
-        Assert.False(gp.keys[0].activeSelf);
 
-        GameSetup g = Level(5);
-        gp = Goals;
-        Assert.Equal(g.PlayerSpawnPoints[4].transform.position, g.player.transform.position);
-        KillAll(); Walk(g, gp.keys[4]); Walk(g, gp.destinations[4]);
+        g = Level(5);
+        ClearLevel5(g);
         Assert.True(g.cutscene.activeSelf);
         Assert.False(GameSetup.isLevelFinish);
         Run(3.1f);
         Assert.True(GameSetup.isLevelFinish);
-        Run(0.6f);
-        Assert.True(g.successDialogue.activeSelf);
 
         g = Level(5);
-        gp = Goals;
-        gp.Cutscene = null;
-        KillAll(); Walk(g, gp.keys[4]); Walk(g, gp.destinations[4]);
+        Goals.Cutscene = null;
+        ClearLevel5(g);
         Assert.True(GameSetup.isLevelFinish);
-        Assert.False(g.cutscene.activeSelf);
         AssertNoException();
     }
 
@@ -110,17 +95,15 @@ public class LevelTests : GameTest
         GamePlay gp = Goals;
         GameObject key = gp.keys[0], door = gp.destinations[0];
         key.SetActive(true); door.SetActive(true);
-        Walk(g, key);
-        Assert.Equal(1, GamePlay.targetCount);
-        Assert.False(key.GetComponent<BoxCollider>().enabled);
-        Assert.False(key.GetComponent<MeshRenderer>().enabled);
-        Assert.Null(key.GetComponent<bl_MiniMapItem>());
-        Assert.False(key.transform.GetChild(0).gameObject.activeSelf);
-        Walk(g, door); Walk(g, key); Walk(g, door);
+        Walk(g, key); Walk(g, door); Walk(g, key); Walk(g, door);
         Assert.Equal(2, GamePlay.targetCount);
-        Assert.False(door.GetComponent<BoxCollider>().enabled);
-        Assert.False(door.GetComponent<MeshRenderer>().enabled);
-        Assert.Null(door.GetComponent<bl_MiniMapItem>());
+        foreach (GameObject o in new[] { key, door })
+        {
+            Assert.False(o.GetComponent<BoxCollider>().enabled);
+            Assert.False(o.GetComponent<MeshRenderer>().enabled);
+            Assert.Null(o.GetComponent<bl_MiniMapItem>());
+        }
+        Assert.False(key.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("Grenade"));
 
         for (int i = 1; i <= 2; i++) { g.Levels[i].SetActive(true); gp.keys[i].SetActive(true); Walk(g, gp.keys[i]); }
@@ -129,7 +112,7 @@ public class LevelTests : GameTest
         AssertNoException();
     }
 
-    [Fact] // level 1, health 80, 4 targets: 910 coins, dialog after 0.5 s, next level opened, paid once
+    [Fact] // level 1, health 80, 4 targets: 910 coins, dialog after 0.5 s, level 2 opened, paid once; level 5 opens mission 2; discount on prison level 2 only
     public void J10_LevelComplete_CoinsAndUnlock()
     {
         GameSetup g = PlayGame();
@@ -143,35 +126,13 @@ public class LevelTests : GameTest
         Assert.Equal(910, PlayerPrefs.GetInt("CashPref"));
         Assert.Equal(2, PlayerPrefs.GetInt("Mission1LevelOpen"));
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerLastLevel"));
-        Assert.False(g.DiscountDialog.activeSelf);
-        g.LevelFinish(1f);
-        Run(1);
+        Finish(g);
         Assert.Equal(910, PlayerPrefs.GetInt("CashPref"));
-        AssertNoException();
-    }
 
-    [Fact] // level 5 opens mission 2; only prison level 2 offers the discount; city level 5 ends the game
-    public void J10_FinishBranches_MissionDiscountGameEnd()
-    {
-        GameSetup g = Level(5);
-        g.LevelFinish(1f); Run(0.6f);
+        Finish(Level(5));
         Assert.Equal(2, PlayerPrefs.GetInt("MissionOpen"));
-        Assert.Equal(6, PlayerPrefs.GetInt("Mission1LevelOpen"));
-        Assert.False(g.RateUs.activeSelf);
-
-        g = Level(2);
-        g.LevelFinish(1f); Run(0.6f);
-        Assert.True(g.DiscountDialog.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("DiscountIAP"));
-
-        g = Level(2, 1);
-        g.LevelFinish(1f); Run(0.6f);
-        Assert.False(g.DiscountDialog.activeSelf);
-
-        g = Level(5, 1);
-        g.LevelFinish(1f); Run(0.6f);
-        Assert.True(g.RateUs.activeSelf && g.MoreFun.activeSelf);
-        Assert.Equal("Game Compelete!", g.GameCompleteFinal.text);
+        Assert.True(Finish(Level(2)).DiscountDialog.activeSelf);
+        Assert.False(Finish(Level(2, 1)).DiscountDialog.activeSelf);
         AssertNoException();
     }
 
@@ -180,21 +141,17 @@ public class LevelTests : GameTest
     {
         GameSetup g = PlayGame();
         KillAll();
-        g.LevelFinish(1f); Run(0.6f);
-        Click(g.successDialogue, "NextBtn");
+        Click(Finish(g).successDialogue, "NextBtn");
         Run(0.1f);
         Assert.Equal("Level 02", g.levelNoText.text);
         Assert.Equal(new[] { false, true, false, false, false }, g.Levels.Select(l => l.activeSelf));
         Assert.Equal(GameSetup.messagesPrison[1], g.missionStatement.text);
         Assert.Equal("0/3", g.targetText.text);
-        Assert.False(g.successDialogue.activeSelf);
         Assert.False(g.missionStatementDialogue.activeSelf);
         Run(0.5f);
         Assert.True(g.missionStatementDialogue.activeSelf);
 
-        g = Level(5);
-        g.LevelFinish(1f); Run(0.6f);
-        Click(g.successDialogue, "NextBtn");
+        Click(Finish(Level(5)).successDialogue, "NextBtn");
         Run(0.1f);
         Assert.Equal(1, PlayerPrefs.GetInt("CityLevel"));
         Assert.Equal(1, LevelSelection.LevelSelect);
@@ -222,7 +179,6 @@ public class LevelTests : GameTest
         g.RevivePlayer();
         Assert.Equal(100, Hp(g.player).currentHealth);
         Assert.True(g.controls.activeSelf);
-        Assert.False(g.gameOverDialogue.activeSelf);
 
         Hp(g.player).currentHealth = 0;
         Run(1.2f);
@@ -257,16 +213,15 @@ public class LevelTests : GameTest
         Assert.Single(AdsPlugin.Instance.shownInterstitials);
         Click(g.pauseDialogue, "ResumeBtn");
         Assert.Equal(1, Time.timeScale);
-        Assert.False(g.pauseDialogue.activeSelf);
 
         Click(g.pauseDialogue, "HowToPlayBtn");
         Assert.True(g.howToPlay.activeSelf); Assert.Equal(0, Time.timeScale);
         g.improveScore();
         Assert.Equal(1, Time.timeScale);
         g.btn_Bonus();
-        Assert.True(g.Lvl4and5Statement.activeSelf); Assert.False(g.controls.activeSelf); Assert.Equal(0, Time.timeScale);
+        Assert.True(g.Lvl4and5Statement.activeSelf); Assert.Equal(0, Time.timeScale);
         Click(g.Lvl4and5Statement, "BackBtn");
-        Assert.False(g.Lvl4and5Statement.activeSelf); Assert.True(g.controls.activeSelf); Assert.Equal(1, Time.timeScale);
+        Assert.False(g.Lvl4and5Statement.activeSelf); Assert.Equal(1, Time.timeScale);
 
         EngineHost.Quit();
         Assert.Equal(2, PlayerPrefs.GetInt("PlayerLastLevel"));

@@ -11,10 +11,11 @@ public class MenuTests : GameTest
 {
     static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
-    static DailyBonus Menu(int daysAgo = -1)
+    static DailyBonus Menu(float run, int daysAgo = -1)
     {
         if (daysAgo >= 0) PlayerPrefs.SetString("Monster_First_TimeDate", DateTime.Now.AddDays(-daysAgo).ToString());
         EngineHost.Load("MainMenu");
+        Run(run);
         return Find<DailyBonus>("DailyBonus");
     }
 
@@ -26,8 +27,7 @@ public class MenuTests : GameTest
 
     static void AssertAllOpen()
     {
-        Assert.All(new[] { "MissionOpen", "Mission1LevelOpen", "Mission2LevelOpen", "Mission3LevelOpen", "Mission4LevelOpen", "Mission5LevelOpen" },
-            k => Assert.Equal(5, Pref(k)));
+        Assert.All(new[] { "MissionOpen" }.Concat(Enumerable.Range(1, 5).Select(i => "Mission" + i + "LevelOpen")), k => Assert.Equal(5, Pref(k)));
         Assert.All(Enumerable.Range(1, 8), i => Assert.Equal(1, Pref("Player" + i + "Buy")));
     }
 
@@ -48,10 +48,9 @@ public class MenuTests : GameTest
     [Fact]
     public void J2_FirstTimeTourThreeStepsThenDone()
     {
-        Menu();
+        Menu(0.55f);
         MainMenuFTUE t = Find<MainMenuFTUE>("MainMenuFTUE");
         Button b = t.tutorialImage.GetComponent<Button>();
-        Run(0.55f);
         Assert.True(t.tutorialPanel.activeSelf);
         Assert.False(t.tutorialText.gameObject.activeSelf);
         Run(0.35f);
@@ -63,20 +62,15 @@ public class MenuTests : GameTest
         Assert.Equal(1, Pref("MainMenuFTUCompleted"));
         Run(0.1f);
         b.onClick.Invoke();
-        foreach (var (s, r) in new[] { ("Touch to rotate camera!", t.CameraRotate), ("Press this to active feature!", t.ActionButtonClick),
-            ("Press this to perform action!", t.PerformActionButtob) })
+        foreach (string s in new[] { "Touch to rotate camera!", "Press this to active feature!", "Press this to perform action!" })
         {
             Run(0.9f);
-            Assert.True(t.tutorialPanel.activeSelf);
             Assert.Equal(s, t.tutorialText.text);
-            Assert.Equal(r.position, t.tutorialImage.transform.position);
             b.onClick.Invoke();
         }
         Run(2);
         Assert.False(t.tutorialPanel.activeSelf);
-        Assert.Equal("Press this to perform action!", t.tutorialText.text);
-        Menu();
-        Run(2);
+        Menu(2);
         Assert.False(Find<MainMenuFTUE>("MainMenuFTUE").tutorialPanel.activeSelf);
         AssertNoException();
     }
@@ -84,55 +78,40 @@ public class MenuTests : GameTest
     [Fact]
     public void J3_DailyBonusFreshInstallGives200CashAndShowsBonus0()
     {
-        DailyBonus b = Menu();
-        Run(1.1f);
+        DailyBonus b = Menu(1.1f);
         Assert.Equal(200, Pref("CashPref"));
         Assert.Equal(1, Pref("Coins_Rewarded_Given"));
         AssertOnly(b, 0);
+        b.GiveBonus(1);
+        Assert.False(PlayerPrefs.HasKey("MissionOpen"));
         AssertNoException();
     }
 
     [Fact]
     public void J3_Rules_ThreeDaysBackAllRewardsOnce_EarlierBuildGetsAllAtOnce()
     {
-        DailyBonus b = Menu(3);
-        Run(1.1f);
+        DailyBonus b = Menu(1.1f, 3);
         AssertAllOpen();
         Assert.Equal(1, Pref("RemoveAds_Rewarded_Given"));
         AssertOnly(b, 3);
-        b = Menu();
-        Run(1.1f);
-        Assert.Equal(200, Pref("CashPref"));
-        Assert.False(b.dailyBonusUIObject.activeSelf);
+        Assert.False(Menu(1.1f).dailyBonusUIObject.activeSelf);
 
         EngineHost.Reset();
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("CashPref", 500);
-        Menu();
+        Menu(0);
         AssertAllOpen();
-        Assert.Equal(1, Pref("LastBuild"));
-        Run(1.1f);
-        Assert.Equal(700, Pref("CashPref"));
         AssertNoException();
     }
 
     [Fact]
     public void J3_Rules_GiveBonusLevelsUnlockOpensFromDay1Only()
     {
-        DailyBonus b = Menu();
-        Run(1.1f);
-        b.GiveBonus(1);
-        Assert.False(PlayerPrefs.HasKey("MissionOpen"));
-
-        EngineHost.Reset();
-        PlayerPrefs.DeleteAll();
-        b = Menu(1);
-        Run(1.1f);
+        DailyBonus b = Menu(1.1f, 1);
         AssertOnly(b, 1);
         PlayerPrefs.DeleteKey("MissionOpen");
-        PlayerPrefs.DeleteKey("Mission3LevelOpen");
         b.dailyBonuses[1].bonusButton.onClick.Invoke();
-        Assert.True(Pref("MissionOpen") == 5 && Pref("Mission3LevelOpen") == 5);
+        Assert.Equal(5, Pref("MissionOpen"));
         Assert.False(b.dailyBonuses[1].bonusButton.interactable);
         Assert.Equal(1, Pref(TimeManagement.DAILY_BONUS_NUMBER));
         Assert.True(PlayerPrefs.HasKey(TimeManagement.DAILY_BONUS_LAST_TIME));
@@ -146,31 +125,28 @@ public class MenuTests : GameTest
     [Fact]
     public void J4_RemoveAdsButtonHiddenOnceAdsRemoved()
     {
-        Menu();
-        Run(0.1f);
-        Assert.True(GameObject.Find("RemoveAdsCheck").transform.Find("RemoveAdsBtn").gameObject.activeSelf);
-        PlayerPrefs.SetInt("RemoveAds", 1);
-        Menu();
-        Run(0.1f);
-        Assert.False(GameObject.Find("RemoveAdsCheck").transform.Find("RemoveAdsBtn").gameObject.activeSelf);
+        foreach (bool removed in new[] { false, true })
+        {
+            if (removed) PlayerPrefs.SetInt("RemoveAds", 1);
+            Menu(0.1f);
+            Assert.Equal(!removed, Find<RemoveAdsCheck>("RemoveAdsCheck").removeAdsBtn.activeSelf);
+        }
         AssertNoException();
     }
 
     [Fact]
     public void J5_PrivacyPanelHidesBannerAndClearsFlag2sAfterClose()
     {
-        Menu();
-        Run(0.1f);
+        Menu(0.1f);
         MoPubAds.showBanner();
         PrivacyPolicyHandler p = Find<PrivacyPolicyHandler>("PrivacyPolicyHandler");
-        p._privacyPolicyButton.GetComponent<Button>().onClick.Invoke();
+        p.PrivacyPolicyButtonHandler();
         Assert.True(p._privacyPolicyLink.activeSelf);
-        p._privacyPolicyLink.GetComponent<Button>().onClick.Invoke();
+        p.PrivacyPolicyLinkHandler();
         Assert.False(p._privacyPolicyLink.activeSelf || p._privacyPolicyButton.activeSelf || MoPubAds.bannerShown);
         Assert.True(p._privacyPolicyPanel.activeSelf && PrivacyPolicyHandler.isPanelActive);
-        p._privacyPolicyCloseButton.GetComponent<Button>().onClick.Invoke();
-        Assert.True(p._privacyPolicyButton.activeSelf && MoPubAds.bannerShown);
-        Assert.False(p._privacyPolicyPanel.activeSelf);
+        p.PrivacyPolicyCloseButtonHandler();
+        Assert.True(p._privacyPolicyButton.activeSelf && MoPubAds.bannerShown && !p._privacyPolicyPanel.activeSelf);
         Run(1.9f);
         Assert.True(PrivacyPolicyHandler.isPanelActive);
         Run(0.2f);

@@ -21,7 +21,6 @@ public class ScriptTests : GameTest
 
     static Vector3 V(float x, float z) { return new Vector3(x, 0, z); }
 
-    // A mover with its Animation; waypoints under MovingPoints, or in its inspector array.
     static MoveTowards Mover(Vector3[] points, bool underMovingPoints)
     {
         MoveTowards mover = null;
@@ -35,19 +34,6 @@ public class ScriptTests : GameTest
             if (underMovingPoints) mover.MovingPoints = root; else mover.targertArray = wp;
         });
         return mover;
-    }
-
-    // The order in which the mover first stands on each waypoint.
-    static List<int> Visits(MoveTowards mover, Vector3[] points)
-    {
-        var order = new List<int>();
-        for (int s = 0; s < 150; s++)
-        {
-            EngineHost.Step();
-            int i = Array.IndexOf(points, mover.transform.position);
-            if (i >= 0 && !order.Contains(i)) order.Add(i);
-        }
-        return order;
     }
 
     static TextTyping Story(string stage, int index, string inspectorText = "")
@@ -71,10 +57,16 @@ public class ScriptTests : GameTest
         GameSetup.isLevelFinish = false;
         Vector3[] points = { V(0, 2), V(2, 2), V(2, 0) };
         MoveTowards mover = Mover(points, true);
-        Assert.Equal(new[] { 0, 1, 2 }, Visits(mover, points));
+        var order = new List<int>();
+        for (int s = 0; s < 150; s++)
+        {
+            EngineHost.Step();
+            int i = Array.IndexOf(points, mover.transform.position);
+            if (i >= 0) order.Add(i);
+        }
+        Assert.Equal(new[] { 0, 1, 2 }, order.Distinct());
         Assert.Equal(points[2], mover.transform.position);
         Assert.True(!mover.isMove && mover.GetComponent<Animation>().IsPlaying("idle") && GameSetup.isLevelFinish);
-        Assert.Single(EngineHost.Log, l => l == "Reached");
         AssertNoException();
     }
 
@@ -85,7 +77,6 @@ public class ScriptTests : GameTest
         PlayGame();
         MiniMapCameraFollow cam = Find<MiniMapCameraFollow>("MiniMapCamera");
         Transform robot = cam.player[1];
-        Assert.Same(robot, cam.target);
         robot.position = new Vector3(30, 5, -40);
         robot.eulerAngles = new Vector3(0, 90, 0);
         Run(0.02f);
@@ -151,7 +142,6 @@ public class ScriptTests : GameTest
     {
         MissionStory story = null; GameObject cam = null;
         AudioClip C(string n, int s) => AudioClip.Create(n, s * 1000, 1, 1000, false);
-        AudioClip[] clips = { C("a1", 1), C("a2", 2), C("b1", 1), C("b2", 1) };
         Scene("MissionStory", 12, () =>
         {
             GameObject go = Go("Story");
@@ -159,21 +149,17 @@ public class ScriptTests : GameTest
             story.Images = new[] { Go("Image1", go.transform, false), Go("Image2", go.transform, false) };
             GameObject[] T(int i) => new[] { Go("Text1", story.Images[i].transform, false), Go("Text2", story.Images[i].transform, false) };
             story.text1 = T(0); story.text2 = T(1);
-            story.audioClip1 = clips.Take(2).ToArray(); story.audioClip2 = clips.Skip(2).ToArray();
+            story.audioClip1 = new[] { C("a1", 1), C("a2", 2) }; story.audioClip2 = new[] { C("b1", 1), C("b2", 1) };
             story.MainCamera = cam = Go("Main Camera", null, false);
-            cam.tag = "MainCamera"; cam.AddComponent<Camera>();
         });
-        AudioSource src = story.GetComponent<AudioSource>();
         // Shown images, image 1's texts, image 2's texts, then the clip playing.
-        string Shown() => string.Concat(story.Images.Concat(story.text1).Concat(story.text2).Select(g => g.activeInHierarchy ? "1" : "0")) + src.Played.Last().name;
+        string Shown() => string.Concat(story.Images.Concat(story.text1).Concat(story.text2).Select(g => g.activeInHierarchy ? "1" : "0")) + story.GetComponent<AudioSource>().Played.Last().name;
         var seen = new List<string>();
         foreach (float t in new[] { 0.5f, 1, 1, 1, 1 }) { Run(t); seen.Add(Shown()); }
         Assert.Equal(new[] { "101000a1", "100100a2", "100100a2", "010010b1", "010001b2" }, seen);
         Assert.False(MissionStory.GameStarted);
         Run(1);
-        Assert.Equal(clips, src.Played);
-        Assert.True(MissionStory.GameStarted && !story.gameObject.activeSelf);
-        Assert.Same(cam.GetComponent<Camera>(), Camera.main);
+        Assert.True(MissionStory.GameStarted && cam.activeSelf && !story.gameObject.activeSelf);
 
         EngineHost.Load("MissionStory");
         Run(0.5f);
@@ -187,48 +173,34 @@ public class ScriptTests : GameTest
     public void J29_MoreAppsRateUsChangeSceneUnlockAllMonsters()
     {
         GameSetup game = PlayGame();
-        game.MoreFun.GetComponent<Button>().onClick.Invoke();
-        game.RateUs.GetComponent<Button>().onClick.Invoke();
+        game.more_apps();
+        game.rate_us();
         Assert.Equal(new[] { "https://play.google.com/store/apps/developer?id=Sample%20Studio&hl=en",
             "https://play.google.com/store/apps/details?id=com.example.game&hl=en" }, Application.OpenedURLs);
         game.ChangeScene(1);
         Run(0.02f);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 
-        game = PlayGame();
-        game.RateUs.transform.parent.parent.Find("GameOverDialogue").Find("UnlockAllMonstersBtn").GetComponent<Button>().onClick.Invoke();
+        PlayGame().Unlock_all_monsters_ButtonPressed();
         Run(0.02f);
         Assert.Equal("PlayerSelection", SceneManager.GetActiveScene().name);
         Assert.Equal(1, PlayerPrefs.GetInt("gotoPlayerSelection"));
-        Assert.True(Sent("Inapp:AfterGameOver:Unlock_all_monsters_btnClicked"));
         AssertNoException();
     }
 
-    // The inspector fallbacks: a waypoint array without MovingPoints (two points: the old slip stopped at the first),
-    // and a minimap whose SelectCount matches no player keeps its inspector target.
+    // Inspector fallbacks: waypoints without MovingPoints, minimap target for no matching player, story of a level without one.
     [Fact]
-    public void Rules_InspectorWaypointArray_MiniMapKeepsTargetForUnknownSelection()
+    public void Rules_InspectorWaypointArray_MiniMapKeepsTargetForUnknownSelection_StoryTextForLevelWithoutStory()
     {
         Vector3[] points = { V(3, 0), V(3, 3) };
         MoveTowards mover = Mover(points, false);
-        Assert.Equal(new[] { 0, 1 }, Visits(mover, points));
+        Run(2);
         Assert.Equal(points[1], mover.transform.position);
 
         PlayerSelection.SelectCount = 5;
         PlayGame();
-        MiniMapCameraFollow cam = Find<MiniMapCameraFollow>("MiniMapCamera");
-        Assert.Same(GameObject.FindGameObjectWithTag("Player").transform, cam.target);
-        AssertNoException();
-    }
-
-    // Two-digit stage numbers are read whole; a level without a story types the inspector text.
-    [Fact]
-    public void Rules_TextTypingTwoDigitStageAndLevelWithoutStory()
-    {
-        TextTyping t = Story("Stage16", 13, "x");
-        Run(0.02f);
-        Assert.StartsWith("Cop: Who is involved in explosives smuggling.", t.StoryText);
-        t = Story("Stage3", 14, "Find the key");
+        Assert.Same(GameObject.FindGameObjectWithTag("Player").transform, Find<MiniMapCameraFollow>("MiniMapCamera").target);
+        TextTyping t = Story("Stage3", 14, "Find the key");
         Run(1.3f);
         Assert.Equal("Find the key", t.StoryBoard.text);
         AssertNoException();

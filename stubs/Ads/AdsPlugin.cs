@@ -1,14 +1,14 @@
 // Stand-in for the game's ad mediation plug-in (AdsPlugin, MediationSettings) and the MoPub SDK's
 // banner calls (MoPubAds): only the members src/ calls. No ad service is reached: a requested ad
-// is loaded at once, a rewarded video shown plays to the end at once, and everything is logged
-// with Debug.Log.
+// is loaded at once, a rewarded video shown plays to the end at once; shown ads and the banner
+// are logged.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class AdsPlugin
 {
-    public static readonly AdsPlugin Instance = new AdsPlugin();
+    public static AdsPlugin Instance { get; private set; } = new AdsPlugin();
 
     public event Action onCompleteRewardedVideo;
 
@@ -21,26 +21,17 @@ public class AdsPlugin
     public void requestRewardedVideo(string adUnitId)
     {
         rewardedLoaded = true;
-        Debug.Log("AdsPlugin rewarded video requested: " + adUnitId);
     }
 
-    public bool rewardedAvailable()
-    {
-        return rewardedLoaded;
-    }
+    public bool rewardedAvailable() => rewardedLoaded;
 
     public void showRewardedVideo()
     {
-        if (!rewardedLoaded)
+        if (rewardedLoaded)
         {
-            Debug.Log("AdsPlugin no rewarded video loaded; nothing shown");
-            return;
-        }
-        rewardedLoaded = false;
-        Debug.Log("AdsPlugin rewarded video shown and watched to the end");
-        if (onCompleteRewardedVideo != null)
-        {
-            onCompleteRewardedVideo();
+            rewardedLoaded = false;
+            Debug.Log("AdsPlugin rewarded video watched");
+            onCompleteRewardedVideo?.Invoke();
         }
     }
 
@@ -50,34 +41,27 @@ public class AdsPlugin
         {
             loadedInterstitials.Add(adUnitId);
         }
-        Debug.Log("AdsPlugin interstitial requested: " + adUnitId);
     }
 
     public void showInterstitialAd(string adUnitId)
     {
-        if (!loadedInterstitials.Remove(adUnitId))
+        if (loadedInterstitials.Remove(adUnitId))
         {
-            Debug.Log("AdsPlugin no interstitial loaded for " + adUnitId + "; nothing shown");
-            return;
+            shownInterstitials.Add(adUnitId);
+            Debug.Log("AdsPlugin interstitial shown: " + adUnitId);
         }
-        shownInterstitials.Add(adUnitId);
-        Debug.Log("AdsPlugin interstitial shown: " + adUnitId);
     }
 
-    // For tests: forgets loaded and shown ads, the banner and every subscriber.
+    // For tests: a fresh plug-in and no banner.
     public static void Reset()
     {
-        Instance.onCompleteRewardedVideo = null;
-        Instance.rewardedLoaded = false;
-        Instance.loadedInterstitials.Clear();
-        Instance.shownInterstitials.Clear();
+        Instance = new AdsPlugin();
         MoPubAds.bannerShown = false;
     }
 }
 
 public static class MediationSettings
 {
-    // Placeholder ad unit ids.
     public static string rewardedAdUnitId = "rewarded-ad-unit";
     public static string interOnGpEndAdUnitId = "interstitial-gameplay-end-ad-unit";
     public static string interOnPauseAdUnitId = "interstitial-pause-ad-unit";

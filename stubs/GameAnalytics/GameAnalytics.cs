@@ -1,46 +1,33 @@
-// Stand-in for the GameAnalytics SDK: the members src/ calls (GameAnalytics.NewDesignEvent, and
-// the GA_Wrapper calls of src/GameAnalyticsSDK/Events/GA_Progression.cs). Nothing is sent: each
-// event is logged with Debug.Log and kept in GameAnalytics.Events.
+// Stand-in for the GameAnalytics SDK: the members src/ calls (GameAnalytics.NewDesignEvent and the
+// GA_Wrapper calls of src/GameAnalyticsSDK/Events/GA_Progression.cs). Nothing is sent: each event
+// is logged and kept in GameAnalytics.Events.
 using System.Collections.Generic;
-using System.Globalization;
 using UnityEngine;
 
 namespace GameAnalyticsSDK
 {
-    public enum GAProgressionStatus
-    {
-        Undefined,
-        Start,
-        Complete,
-        Fail,
-    }
+    public enum GAProgressionStatus { Undefined, Start, Complete, Fail }
 
     public abstract record GAEvent;
 
     public sealed record GADesignEvent(string EventName, float Value) : GAEvent;
 
-    // Score is null for an event sent without a score; unused levels are null.
+    // Score is null for an event sent without one; unused levels are null.
     public sealed record GAProgressionEvent(GAProgressionStatus Status, string Progression01, string Progression02,
         string Progression03, int? Score, IDictionary<string, object> Fields) : GAEvent;
 
     public static class GameAnalytics
     {
-        // Every event sent since the process started, oldest first.
+        // Every event sent, oldest first.
         public static readonly List<GAEvent> Events = new List<GAEvent>();
 
         public static void NewDesignEvent(string eventName, float eventValue)
-        {
-            Events.Add(new GADesignEvent(eventName, eventValue));
-            Debug.Log("GameAnalytics design event " + eventName + " " + eventValue.ToString(CultureInfo.InvariantCulture));
-        }
+            => Add(new GADesignEvent(eventName, eventValue));
 
-        internal static void AddProgression(GAProgressionEvent e)
+        internal static void Add(GAEvent e)
         {
             Events.Add(e);
-            string levels = e.Progression01 + (e.Progression02 != null ? ":" + e.Progression02 : "")
-                + (e.Progression03 != null ? ":" + e.Progression03 : "");
-            Debug.Log("GameAnalytics progression event " + e.Status + " " + levels
-                + (e.Score != null ? " score " + e.Score : " (no score)"));
+            Debug.Log("GameAnalytics " + e);
         }
     }
 }
@@ -52,14 +39,14 @@ namespace GameAnalyticsSDK.Wrapper
         public static void AddProgressionEvent(GAProgressionStatus progressionStatus, string progression01,
             string progression02, string progression03, IDictionary<string, object> fields)
         {
-            GameAnalytics.AddProgression(new GAProgressionEvent(progressionStatus, progression01, progression02,
+            GameAnalytics.Add(new GAProgressionEvent(progressionStatus, progression01, progression02,
                 progression03, null, fields));
         }
 
         public static void AddProgressionEventWithScore(GAProgressionStatus progressionStatus, string progression01,
             string progression02, string progression03, int score, IDictionary<string, object> fields)
         {
-            GameAnalytics.AddProgression(new GAProgressionEvent(progressionStatus, progression01, progression02,
+            GameAnalytics.Add(new GAProgressionEvent(progressionStatus, progression01, progression02,
                 progression03, score, fields));
         }
     }

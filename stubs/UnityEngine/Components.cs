@@ -7,9 +7,8 @@ namespace UnityEngine
     // Colliders are spheres of `radius` around their object's position.
     public class Collider : Component
     {
-        [SerializeField] bool m_Enabled = true;
+        public bool enabled = true;
         public float radius = 0.5f;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
     }
     public class BoxCollider : Collider { }
     public class CapsuleCollider : Collider { }
@@ -43,7 +42,6 @@ namespace UnityEngine
                 hit = true;
                 hitInfo.collider = c;
                 hitInfo.distance = t;
-                hitInfo.point = ray.GetPoint(t);
             }
             return hit;
         }
@@ -51,8 +49,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        [SerializeField] bool m_Enabled = true;
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool enabled = true;
     }
     public class MeshRenderer : Renderer { }
 
@@ -82,8 +79,7 @@ namespace UnityEngine
     {
         readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        [SerializeField] bool m_ApplyRootMotion;
-        public bool applyRootMotion { get { return m_ApplyRootMotion; } set { m_ApplyRootMotion = value; } }
+        public bool applyRootMotion;
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
         public void SetBool(string name, bool value) { bools[name] = value; }

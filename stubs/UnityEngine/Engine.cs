@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -14,36 +15,28 @@ namespace UnityEngine
         public const float StepLength = 0.02f;
         public static readonly List<string> Log = new List<string>();
 
-        internal class SceneRecord { public string name; public int buildIndex; public bool loaded; }
-        class SceneEntry { public int buildIndex; public Action build; }
+        internal class SceneRecord { public string name; public int buildIndex = -1; public bool loaded = true; }
 
-        static readonly Dictionary<string, SceneEntry> registered = new Dictionary<string, SceneEntry>();
+        static readonly Dictionary<string, (int index, Action build)> registered = new Dictionary<string, (int, Action)>();
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Object> pendingDestroy = new List<Object>();
-        static readonly List<AsyncOperation> pendingAsync = new List<AsyncOperation>();
-        static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
-        static HashSet<KeyValuePair<Collider, Collider>> contacts = new HashSet<KeyValuePair<Collider, Collider>>();
-        static string pendingLoad;
+        static readonly List<AsyncOperation> pendingLoads = new List<AsyncOperation>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
         static SceneRecord building;
-        internal static SceneRecord activeScene = NewScene("Untitled", -1);
-        internal static readonly SceneRecord keptScene = NewScene("DontDestroyOnLoad", -1);
+        internal static SceneRecord activeScene = new SceneRecord { name = "Untitled" };
+        internal static readonly SceneRecord keptScene = new SceneRecord { name = "DontDestroyOnLoad" };
         internal static long stepIndex;
         internal static double time, unscaledTime;
-        internal static float deltaTime;
+        internal static float deltaTime = StepLength;
         internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>(), keysNext = new HashSet<KeyCode>();
         internal static bool tapNow, tapNext;
         internal static Vector3 mousePosition;
 
-        static SceneRecord NewScene(string name, int index) { return new SceneRecord { name = name, buildIndex = index, loaded = true }; }
+        public static void RegisterScene(string name, int buildIndex, Action build) { registered[name] = (buildIndex, build); }
 
-        // ---- host API ----
-
-        public static void RegisterScene(string name, int buildIndex, Action build)
-        {
-            registered[name] = new SceneEntry { buildIndex = buildIndex, build = build };
-        }
-
+        // An object of no scene: it gets no messages and is not found, until instantiated.
         public static GameObject Prefab(string name)
         {
             GameObject go = new GameObject(name);
@@ -51,6 +44,7 @@ namespace UnityEngine
             return go;
         }
 
+        // Input held for the next step only.
         public static void PressKey(KeyCode key) { keysNext.Add(key); }
         public static void Tap(Vector3 screenPoint) { tapNext = true; mousePosition = screenPoint; }
 
@@ -69,56 +63,72 @@ namespace UnityEngine
             keysNext = new HashSet<KeyCode>();
             tapNow = tapNext;
             tapNext = false;
-
-            bool started;
-            do
+            for (bool started = true; started; )
             {
                 started = false;
                 foreach (MonoBehaviour mb in Scripts())
-                {
-                    if (mb.m_On && !mb.m_Started && !mb.m_Destroyed)
+                    if (mb.m_On && !mb.m_Started)
                     {
-                        mb.m_Started = true;
-                        started = true;
+                        mb.m_Started = started = true;
                         Send(mb, "Start");
                     }
-                }
-            } while (started);
+            }
             if (Time.timeScale > 0) SendToStarted("FixedUpdate");
             Triggers();
             SendToStarted("Update");
-            RunCoroutines();
-            ApplyDestroys();
-            ApplyLoads();
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (co.done || !Ready(co)) continue;
+                if (co.invokeMethod == null) Advance(co);
+                else
+                {
+                    co.done = true;
+                    Send(co.owner, co.invokeMethod);
+                }
+            }
+            coroutines.RemoveAll(co => co.done);
+            foreach (Object o in pendingDestroy.ToArray()) Destroy(o);
+            pendingDestroy.Clear();
+            foreach (AsyncOperation op in pendingLoads.ToArray())
+            {
+                if (op.createdStep >= stepIndex) continue;
+                op.progress = 0.9f;
+                if (!op.allowSceneActivation) continue;
+                pendingLoads.Remove(op);
+                Load(op.sceneName);
+                op.progress = 1f;
+                op.isDone = true;
+            }
             keysNow.Clear();
             tapNow = false;
         }
 
+        // Loads a scene at once: the active scene's objects go (but those kept on load), the new
+        // scene is built, then its scripts get Awake and OnEnable, as when Unity loads a scene file.
         public static void Load(string name)
         {
-            foreach (GameObject go in objects.ToArray())
-                if (!go.m_Destroyed && go.transform.m_Parent == null && go.m_Scene == activeScene) DestroyTree(go);
+            foreach (GameObject go in RootObjects(activeScene)) DestroyTree(go);
             activeScene.loaded = false;
-            SceneEntry entry;
-            registered.TryGetValue(name, out entry);
-            SceneRecord scene = new SceneRecord { name = name, buildIndex = entry != null ? entry.buildIndex : -1 };
-            activeScene = scene;
-            building = scene;
+            (int index, Action build) entry;
+            bool known = registered.TryGetValue(name, out entry);
+            SceneRecord scene = new SceneRecord { name = name, buildIndex = known ? entry.index : -1, loaded = false };
+            activeScene = building = scene;
             try
             {
-                if (entry != null) entry.build();
+                if (known) entry.build();
             }
             finally
             {
                 building = null;
+                scene.loaded = true;
             }
-            scene.loaded = true;
             Debug.Log("Loaded scene " + name);
             foreach (GameObject go in objects.ToArray())
                 if (SceneOf(go) == scene)
                     foreach (Component c in go.components.ToArray()) Refresh(c);
         }
 
+        // As when Unity quits.
         public static void Quit()
         {
             foreach (MonoBehaviour mb in Scripts())
@@ -133,25 +143,20 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             pendingDestroy.Clear();
-            pendingAsync.Clear();
+            pendingLoads.Clear();
             contacts.Clear();
-            pendingLoad = null;
             building = null;
-            activeScene = NewScene("Untitled", -1);
+            activeScene = new SceneRecord { name = "Untitled" };
             stepIndex = 0;
             time = unscaledTime = 0;
             Time.timeScale = 1;
             deltaTime = StepLength;
-            keysNow.Clear();
             keysNext.Clear();
-            tapNow = tapNext = false;
-            mousePosition = Vector3.zero;
+            tapNext = false;
             Log.Clear();
             Application.OpenedURLs.Clear();
             Handheld.PlayedMovies.Clear();
         }
-
-        // ---- objects and messages ----
 
         internal static void Register(GameObject go)
         {
@@ -167,47 +172,48 @@ namespace UnityEngine
             return !go.m_Destroyed && scene != null && scene.loaded;
         }
 
-        internal static List<GameObject> LiveObjects()
+        internal static List<GameObject> LiveObjects() { return objects.FindAll(Live); }
+
+        internal static GameObject[] RootObjects(SceneRecord scene)
         {
-            return objects.FindAll(Live);
+            return objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null && go.m_Scene == scene).ToArray();
         }
 
-        static List<MonoBehaviour> Scripts()
+        // The components of type T on the active objects of the loaded scenes.
+        internal static List<T> Active<T>()
         {
-            List<MonoBehaviour> list = new List<MonoBehaviour>();
-            foreach (GameObject go in objects.ToArray())
-                if (Live(go) && go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is MonoBehaviour) list.Add((MonoBehaviour)c);
+            List<T> list = new List<T>();
+            foreach (GameObject go in LiveObjects())
+                if (go.activeInHierarchy) list.AddRange(go.components.OfType<T>());
             return list;
         }
+
+        static List<MonoBehaviour> Scripts() { return Active<MonoBehaviour>(); }
 
         static void SendToStarted(string message)
         {
             foreach (MonoBehaviour mb in Scripts())
-                if (mb.m_On && mb.m_Started && !mb.m_Destroyed) Send(mb, message);
+                if (mb.m_On && mb.m_Started) Send(mb, message);
         }
 
+        // Script messages are found by name on the script's own classes, whatever their access.
         static MethodInfo FindMethod(Type type, string name)
         {
-            KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
             MethodInfo found;
-            if (methods.TryGetValue(key, out found)) return found;
-            for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (m.Name == name) { found = m; break; }
-            methods[key] = found;
-            return found;
+            if (methods.TryGetValue((type, name), out found)) return found;
+            for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                found = Array.Find(t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), m => m.Name == name);
+            return methods[(type, name)] = found;
         }
 
+        // An exception in a script is logged and the step goes on, as in Unity.
         static void Send(MonoBehaviour mb, string message, params object[] args)
         {
             MethodInfo m = FindMethod(mb.GetType(), message);
             if (m == null || m.GetParameters().Length != args.Length) return;
             try
             {
-                object result = m.Invoke(mb, args);
-                if (result is IEnumerator) StartCoroutine(mb, (IEnumerator)result, null);
+                if (m.Invoke(mb, args) is IEnumerator routine) StartCoroutine(mb, routine, null);
             }
             catch (TargetInvocationException e)
             {
@@ -227,17 +233,12 @@ namespace UnityEngine
                 Send(mb, "Awake");
             }
             bool on = !mb.m_Destroyed && Live(go) && go.activeInHierarchy && mb.enabled;
-            if (on && !mb.m_On)
+            if (on != mb.m_On)
             {
-                mb.m_On = true;
-                Send(mb, "OnEnable");
+                mb.m_On = on;
+                Send(mb, on ? "OnEnable" : "OnDisable");
             }
-            else if (!on && mb.m_On)
-            {
-                mb.m_On = false;
-                Send(mb, "OnDisable");
-            }
-            if (!go.activeInHierarchy) StopCoroutines(mb, true);
+            if (!go.activeInHierarchy || mb.m_Destroyed) StopCoroutines(mb, true);
         }
 
         internal static void RefreshTree(GameObject go)
@@ -284,37 +285,22 @@ namespace UnityEngine
             go.transform.root.gameObject.m_Scene = keptScene;
         }
 
-        internal static GameObject[] RootObjects(SceneRecord scene)
-        {
-            return objects.FindAll(go => !go.m_Destroyed && go.transform.m_Parent == null && go.m_Scene == scene).ToArray();
-        }
-
-        // ---- destroy and instantiate ----
-
         internal static void ScheduleDestroy(Object obj)
         {
             if (obj) pendingDestroy.Add(obj);
         }
 
-        static void ApplyDestroys()
+        static void Destroy(Object o)
         {
-            Object[] list = pendingDestroy.ToArray();
-            pendingDestroy.Clear();
-            foreach (Object o in list)
+            if (o.m_Destroyed || o is Transform) return;
+            if (o is GameObject) DestroyTree((GameObject)o);
+            else if (o is Component)
             {
-                if (o.m_Destroyed) continue;
-                if (o is GameObject) DestroyTree((GameObject)o);
-                else if (o is Transform) continue;
-                else if (o is Component)
-                {
-                    Component c = (Component)o;
-                    c.m_Destroyed = true;
-                    Refresh(c);
-                    StopCoroutines(c as MonoBehaviour, true);
-                    c.gameObject.components.Remove(c);
-                }
-                else o.m_Destroyed = true;
+                o.m_Destroyed = true;
+                Refresh((Component)o);
+                ((Component)o).gameObject.components.Remove((Component)o);
             }
+            else o.m_Destroyed = true;
         }
 
         static void DestroyTree(GameObject go)
@@ -326,7 +312,6 @@ namespace UnityEngine
                 {
                     c.m_Destroyed = true;
                     Refresh(c);
-                    StopCoroutines(c as MonoBehaviour, true);
                 }
             foreach (GameObject g in tree)
             {
@@ -342,9 +327,11 @@ namespace UnityEngine
             foreach (Transform child in go.transform.m_Children) Gather(child.gameObject, tree);
         }
 
+        // Copies the object, its children and components; references inside the copied tree
+        // point at the copies.
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
-            GameObject source = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) return original.CopyAsset();
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject clone = CloneTree(source, null, map);
@@ -352,7 +339,7 @@ namespace UnityEngine
             clone.transform.position = position ?? source.transform.position;
             clone.transform.rotation = rotation ?? source.transform.rotation;
             foreach (KeyValuePair<Object, Object> pair in map)
-                if (pair.Key is Component && !(pair.Key is Transform)) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+                if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             RefreshTree(clone);
             return map[original];
         }
@@ -361,7 +348,6 @@ namespace UnityEngine
         {
             GameObject clone = new GameObject(source.name);
             clone.tag = source.tag;
-            clone.layer = source.layer;
             clone.m_Active = source.m_Active;
             if (source.transform is RectTransform) MakeRect(clone);
             clone.transform.CopyPose(source.transform);
@@ -385,7 +371,7 @@ namespace UnityEngine
         }
 
         // Serialized fields only (public, or marked SerializeField), as Unity copies them.
-        static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
+        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -403,23 +389,16 @@ namespace UnityEngine
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
                 return copy;
             }
-            if (value is IList && value.GetType().IsGenericType)
-            {
-                IList copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in (IList)value) copy.Add(Remap(item, map));
-                return copy;
-            }
             return value;
         }
 
-        // ---- coroutines and Invoke ----
-
+        // A coroutine runs to its first yield at once; an inactive object can't start one.
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             if (routine == null)
             {
                 MethodInfo m = FindMethod(owner.GetType(), methodName);
-                if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType) || m.GetParameters().Length != 0)
+                if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
                 {
                     Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                     return null;
@@ -444,7 +423,6 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner, bool invokesToo)
         {
-            if (ReferenceEquals(owner, null)) return;
             foreach (Coroutine co in coroutines)
                 if (ReferenceEquals(co.owner, owner) && (invokesToo || co.invokeMethod == null)) co.done = true;
         }
@@ -453,18 +431,14 @@ namespace UnityEngine
         {
             try
             {
-                if (!co.routine.MoveNext())
-                {
-                    co.done = true;
-                    return;
-                }
+                co.done = !co.routine.MoveNext();
             }
             catch (Exception e)
             {
                 co.done = true;
                 Debug.LogException(e);
-                return;
             }
+            if (co.done) return;
             object wait = co.routine.Current;
             co.yieldedAtStep = stepIndex;
             if (wait is WaitForSeconds) co.resumeAt = time + ((WaitForSeconds)wait).seconds;
@@ -473,6 +447,7 @@ namespace UnityEngine
             co.waitFor = wait;
         }
 
+        // WaitForSeconds counts scaled time, WaitForSecondsRealtime unscaled; anything else waits a step.
         static bool Ready(Coroutine co)
         {
             if (co.yieldedAtStep >= stepIndex) return false;
@@ -483,52 +458,27 @@ namespace UnityEngine
             return true;
         }
 
-        static void RunCoroutines()
-        {
-            foreach (Coroutine co in coroutines.ToArray())
-            {
-                if (co.done || !Ready(co)) continue;
-                if (co.invokeMethod == null) Advance(co);
-                else
-                {
-                    co.done = true;
-                    Send(co.owner, co.invokeMethod);
-                }
-            }
-            coroutines.RemoveAll(co => co.done);
-        }
+        internal static List<Collider> Colliders() { return Active<Collider>().FindAll(c => c.enabled); }
 
-        // ---- physics ----
-
-        internal static List<Collider> Colliders()
-        {
-            List<Collider> list = new List<Collider>();
-            foreach (GameObject go in LiveObjects())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is Collider && ((Collider)c).enabled) list.Add((Collider)c);
-            return list;
-        }
-
+        // When two colliders start to overlap, both objects' scripts get OnTriggerEnter.
         static void Triggers()
         {
             List<Collider> list = Colliders();
-            HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
-            List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
             for (int i = 0; i < list.Count; i++)
                 for (int j = i + 1; j < list.Count; j++)
                 {
                     Collider a = list[i], b = list[j];
                     if (a.gameObject == b.gameObject || Vector3.Distance(a.transform.position, b.transform.position) > a.radius + b.radius) continue;
-                    KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
-                    now.Add(pair);
-                    if (!contacts.Contains(pair)) entered.Add(pair);
+                    now.Add((a, b));
+                    if (!contacts.Contains((a, b))) entered.Add((a, b));
                 }
             contacts = now;
-            foreach (KeyValuePair<Collider, Collider> pair in entered)
+            foreach ((Collider a, Collider b) in entered)
             {
-                SendTrigger(pair.Key.gameObject, pair.Value);
-                SendTrigger(pair.Value.gameObject, pair.Key);
+                SendTrigger(a.gameObject, b);
+                SendTrigger(b.gameObject, a);
             }
         }
 
@@ -539,42 +489,17 @@ namespace UnityEngine
                 if (c is MonoBehaviour && !c.m_Destroyed) Send((MonoBehaviour)c, "OnTriggerEnter", other);
         }
 
-        // ---- scenes ----
-
-        internal static void LoadLater(string name) { pendingLoad = name; }
-
-        internal static string SceneName(int buildIndex)
+        // SceneManager.LoadScene takes effect at the end of the step; LoadSceneAsync a step later.
+        internal static AsyncOperation LoadLater(string name, bool async)
         {
-            foreach (KeyValuePair<string, SceneEntry> pair in registered)
-                if (pair.Value.buildIndex == buildIndex) return pair.Key;
-            return null;
-        }
-
-        internal static AsyncOperation LoadAsync(string name)
-        {
-            AsyncOperation op = new AsyncOperation { sceneName = name, createdStep = stepIndex };
-            pendingAsync.Add(op);
+            AsyncOperation op = new AsyncOperation { sceneName = name, createdStep = async ? stepIndex : stepIndex - 1 };
+            pendingLoads.Add(op);
             return op;
         }
 
-        static void ApplyLoads()
+        internal static string SceneName(int buildIndex)
         {
-            if (pendingLoad != null)
-            {
-                string name = pendingLoad;
-                pendingLoad = null;
-                Load(name);
-            }
-            foreach (AsyncOperation op in pendingAsync.ToArray())
-            {
-                if (op.createdStep >= stepIndex) continue;
-                op.progress = 0.9f;
-                if (!op.allowSceneActivation) continue;
-                pendingAsync.Remove(op);
-                Load(op.sceneName);
-                op.progress = 1f;
-                op.isDone = true;
-            }
+            return registered.FirstOrDefault(pair => pair.Value.index == buildIndex).Key;
         }
     }
 }

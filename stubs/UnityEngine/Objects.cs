@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -27,9 +28,6 @@ namespace UnityEngine
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
-        public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && IsNull(this); }
-        public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         // Takes effect at the end of the step, as in Unity.
         public static void Destroy(Object obj) { EngineHost.ScheduleDestroy(obj); }
@@ -53,9 +51,7 @@ namespace UnityEngine
         internal bool m_Active = true;
         internal EngineHost.SceneRecord m_Scene;
         public string tag = "Untagged";
-        public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -67,13 +63,11 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_Transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_Active; } }
         public bool activeInHierarchy
         {
             get { return m_Active && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string value) { return tag == value; }
 
         public void SetActive(bool value)
         {
@@ -119,38 +113,22 @@ namespace UnityEngine
             foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, found);
         }
 
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in EngineHost.LiveObjects())
-                if (go.name == name && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
+        // Active objects only, as in Unity.
+        public static GameObject Find(string name) { return EngineHost.LiveObjects().Find(go => go.name == name && go.activeInHierarchy); }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in EngineHost.LiveObjects())
-                if (go.tag == tag && go.activeInHierarchy) found.Add(go);
-            return found.ToArray();
+            return EngineHost.LiveObjects().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
         }
     }
 
     public class Component : Object
     {
         internal GameObject m_GameObject;
-        public GameObject gameObject
-        {
-            get { return m_GameObject; }
-            internal set { m_GameObject = value; }
-        }
+        public GameObject gameObject { get { return m_GameObject; } internal set { m_GameObject = value; } }
         public Transform transform { get { return m_GameObject.transform; } }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public bool CompareTag(string value) { return m_GameObject.tag == value; }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
     }
@@ -168,7 +146,6 @@ namespace UnityEngine
                 EngineHost.Refresh(this);
             }
         }
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -177,7 +154,6 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal object waitFor;
         internal double resumeAt;
-        internal bool realtime;
         internal long yieldedAtStep;
         internal bool done;
         internal string invokeMethod;
@@ -203,9 +179,7 @@ namespace UnityEngine
         Vector3 m_LocalScale = Vector3.one;
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -234,16 +208,10 @@ namespace UnityEngine
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
-        public Transform Find(string n)
-        {
-            foreach (Transform child in m_Children)
-                if (child.gameObject.name == n) return child;
-            return null;
-        }
+        public Transform Find(string n) { return m_Children.Find(child => child.gameObject.name == n); }
 
         // Degrees about the object's own axes, as Unity's default Space.Self.
         public void Rotate(float xAngle, float yAngle, float zAngle) { rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
-        public void Rotate(Vector3 eulers) { Rotate(eulers.x, eulers.y, eulers.z); }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {

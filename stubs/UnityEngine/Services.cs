@@ -8,12 +8,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float scale = 1f;
-        public static float timeScale { get { return scale; } set { scale = value; } }
+        public static float timeScale = 1f;
         public static float deltaTime { get { return EngineHost.deltaTime; } }
         public static float unscaledDeltaTime { get { return EngineHost.StepLength; } }
-        public static float time { get { return (float)EngineHost.time; } }
-        public static float unscaledTime { get { return (float)EngineHost.unscaledTime; } }
     }
 
     public static class Input
@@ -31,7 +28,6 @@ namespace UnityEngine
             Console.WriteLine(line);
         }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Write("Warning: " + message); }
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception exception)
         {
@@ -149,14 +145,14 @@ namespace UnityEngine.SceneManagement
         {
             return new Scene { record = name == EngineHost.keptScene.name ? EngineHost.keptScene : EngineHost.activeScene };
         }
-        public static void LoadScene(string sceneName) { EngineHost.LoadLater(sceneName); }
+        public static void LoadScene(string sceneName) { EngineHost.LoadLater(sceneName, false); }
         public static void LoadScene(int sceneBuildIndex)
         {
             string name = EngineHost.SceneName(sceneBuildIndex);
             if (name == null) Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded");
-            else EngineHost.LoadLater(name);
+            else EngineHost.LoadLater(name, false);
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return EngineHost.LoadAsync(sceneName); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return EngineHost.LoadLater(sceneName, true); }
     }
 }
 
