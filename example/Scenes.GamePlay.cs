@@ -113,9 +113,9 @@ public static partial class Scenes
         rt.transformationBtn = BtnObj("TransformBtn", c, true, rt.hulk_panel_true);
         rt.prisonertransformationBtn = BtnObj("PrisonerTransformBtn", c, false, rt.prisoner);
         rt.Gun = gs.lvl1_2_gun_btn = BtnObj("GunBtn", c, true, gs.lvl1_2_gun_panel_opened);
-        gs.firing_btn = BtnObj("FiringBtn", c, false, gs.Firing);
+        gs.firing_btn = BtnObj("FiringBtn", c, true, gs.Firing);
         rt.Gernade = ga.gernade_btn_lvl1 = BtnObj("GrenadeBtn", c, true, ga.GernadeAttacklevel3);
-        ga.grenade_attackBtn = BtnObj("GrenadeAttackBtn", c, false, ga.GrenadeAttacktrue, ga.gernadeAnim_true, ga.throwgrenade);
+        ga.grenade_attackBtn = BtnObj("GrenadeAttackBtn", c, true, ga.GrenadeAttacktrue, ga.gernadeAnim_true, ga.throwgrenade);
         rt.Knife = ka.knife_btn = BtnObj("KnifeBtn", c, true, hr.WatchVideotoUseKnife, rt.WatchRewardedVideo);
         ka.video_knife_button = BtnObj("VideoKnifeBtn", c, true, hr.WatchVideoToCollectKnife, rt.WatchRewardedVideo);
         ka.knife_attack_btn = BtnObj("KnifeAttackBtn", c, false);
@@ -180,6 +180,7 @@ public static partial class Scenes
         gs.LoadingBar = Img("LoadingBar", gs.loading.transform);
         gs.DiscountDialog = Obj("DiscountDialog", d, false);
         gs.howToPlay = Obj("HowToPlay", d, false);
+        BtnObj("BackBtn", gs.howToPlay.transform, true, () => gs.howToPlay.SetActive(false));
 
         gs.gunhandler = gun.AddComponent<HWRWeaponSystem.GunHanddle>();
         gs.playerTextures = new Texture[] { new Texture2D(), new Texture2D() };

@@ -9,7 +9,7 @@ public static partial class Scenes
 {
     static bool registered;
 
-    // Registers the build's scenes once: "Splash" (0), "MainMenu" (1), "GamePlay" (2).
+    // Registers the build's scenes once: "Splash" (0), "MainMenu" (1), "GamePlay" (2), "loadingScene" (3).
     public static void Register()
     {
         if (registered) return;
@@ -17,11 +17,18 @@ public static partial class Scenes
         EngineHost.RegisterScene("Splash", 0, BuildSplash);
         EngineHost.RegisterScene("MainMenu", 1, BuildMainMenu);
         EngineHost.RegisterScene("GamePlay", 2, BuildGamePlay);
+        EngineHost.RegisterScene("loadingScene", 3, BuildLoading);
     }
 
     static void BuildSplash()
     {
         Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = "MainMenu";
+    }
+
+    // The loading screen between the prison and the city: the same loader, on to "GamePlay".
+    static void BuildLoading()
+    {
+        Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = "GamePlay";
     }
 
     static void BuildMainMenu()

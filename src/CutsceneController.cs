@@ -3,21 +3,15 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the level 5 cutscene for duration seconds, then turns it off and, when asked, finishes
-/// the level. GamePlay calls StartCutScene every physics step, so only the first call starts it.
+/// the level. Setting GamePlay.once stops GamePlay from starting it again.
 /// </summary>
 public class CutsceneController : MonoBehaviour
 {
     public float duration;
 
-    bool started;
-
     public void StartCutScene(bool finishLevel)
     {
-        if (started)
-        {
-            return;
-        }
-        started = true;
+        GamePlay.once = true;
         StartCoroutine(PlayCutScene(finishLevel));
     }
 

@@ -124,8 +124,7 @@ public class GamePlay : MonoBehaviour
         {
             if (targetCount >= maxTarget + 2 && !once)
             {
-                // Level 5 plays the cutscene instead when one is assigned, and once stays false on
-                // that path.
+                // Level 5 plays the cutscene instead when one is assigned; the cutscene sets once.
                 if (LevelSelection.LevelSelect == 5)
                 {
                     if (Cutscene != null)

@@ -695,7 +695,7 @@ public class GameSetup : MonoBehaviour
         // Coins are (300 + remaining health) * 2 plus 50 for each target beyond the first. For
         // example, health 80 and maxTarget 4 gives (300 + 80) * 2 + 3 * 50 = 910. Health is cast
         // to int before doubling, so fractions are dropped.
-        int conisEarned = (300 + (int)player.GetComponent<HealthManager>().currentHealth) * 2 + (GetComponent<GamePlay>().maxTarget - 1) * 50;
+        int conisEarned = (300 + (int)(player.activeSelf ? player : Playerhulk).GetComponent<HealthManager>().currentHealth) * 2 + (GetComponent<GamePlay>().maxTarget - 1) * 50;
         PlayerPrefs.SetInt("CashPref", PlayerPrefs.GetInt("CashPref") + conisEarned);
         try
         {
@@ -801,6 +801,9 @@ public class GameSetup : MonoBehaviour
             RevivePanel.SetActive(false);
             gameOverDialogue.SetActive(false);
             ShowUI();
+            gameOver = false;
+            adShow = true;
+            pauseButton.SetActive(true);
             if (Joystic)
             {
                 Joystic.enable = true;

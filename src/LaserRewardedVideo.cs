@@ -15,20 +15,6 @@ public class LaserRewardedVideo : MonoBehaviour
 
     public static bool LASERRewardedVideobool;
     GameObject GameManager;
-    void OnEnable()
-    {
-        // While this component is enabled, a completed rewarded video runs LaserLightOff instead
-        // of Rb.Transformation, and OnDisable hands the event back.
-        AdsPlugin.Instance.onCompleteRewardedVideo += LaserLightOff;
-        AdsPlugin.Instance.onCompleteRewardedVideo -= Rb.Transformation;
-    }
-
-    void OnDisable()
-    {
-        AdsPlugin.Instance.onCompleteRewardedVideo -= LaserLightOff;
-        AdsPlugin.Instance.onCompleteRewardedVideo += Rb.Transformation;
-    }
-
     void Start()
     {
         AdsPlugin.Instance.requestRewardedVideo(MediationSettings.rewardedAdUnitId);

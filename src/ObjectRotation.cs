@@ -25,11 +25,11 @@ public class ObjectRotation : MonoBehaviour
             }
             if (y == true)
             {
-                transform.Rotate(transform.rotation.x, speed * Time.unscaledDeltaTime, transform.rotation.z);
+                transform.Rotate(0, speed * Time.unscaledDeltaTime, 0);
             }
             if (z == true)
             {
-                transform.Rotate(transform.rotation.x, transform.rotation.y, speed * Time.unscaledDeltaTime);
+                transform.Rotate(0, 0, speed * Time.unscaledDeltaTime);
 
             }
         }

@@ -80,6 +80,8 @@ public class LevelTests : GameTest
         Assert.False(GameSetup.isLevelFinish);
         Run(3.1f);
         Assert.True(GameSetup.isLevelFinish);
+        Run(0.1f);
+        Assert.False(g.cutscene.activeSelf);
 
         g = Level(5);
         Goals.Cutscene = null;
@@ -133,6 +135,10 @@ public class LevelTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("MissionOpen"));
         Assert.True(Finish(Level(2)).DiscountDialog.activeSelf);
         Assert.False(Finish(Level(2, 1)).DiscountDialog.activeSelf);
+        PlayerPrefs.SetInt("Robo", 1);
+        g = Level(1);
+        Hp(g.Playerhulk).currentHealth = 40;
+        Assert.Equal("830", Finish(g).successCoinText.text);
         AssertNoException();
     }
 
@@ -158,6 +164,12 @@ public class LevelTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Continue"));
         Assert.Equal(2, MissionSelection.MissionSelect);
         Assert.Equal("loadingScene", SceneManager.GetActiveScene().name);
+        Run(5.1f);
+        g = Find<GameSetup>("GameManager");
+        Assert.Equal("Level 01", g.levelNoText.text);
+        Assert.Equal(GameSetup.messagesCity[0], g.missionStatement.text);
+        Click(g.controls, "GunBtn");
+        Assert.True(g.rifle.activeSelf);
         AssertNoException();
     }
 
@@ -178,10 +190,11 @@ public class LevelTests : GameTest
         Assert.Contains(g.levelFail, g.GetComponent<AudioSource>().Played);
         g.RevivePlayer();
         Assert.Equal(100, Hp(g.player).currentHealth);
-        Assert.True(g.controls.activeSelf);
+        Assert.True(g.controls.activeSelf && g.pauseButton.activeSelf);
 
         Hp(g.player).currentHealth = 0;
         Run(1.2f);
+        Assert.True(g.gameOverDialogue.activeSelf);
         Click(g.gameOverDialogue, "ReviveBtn");
         Click(g.RevivePanel, "WatchVideoBtn");
         Assert.Equal(100, Hp(g.player).currentHealth);
@@ -211,11 +224,14 @@ public class LevelTests : GameTest
         Assert.Equal("(1.00, 0.00, 2.00)", PlayerPrefs.GetString("PlayerLastPosition"));
         EngineHost.PressKey(KeyCode.Escape); Run(0.1f);
         Assert.Single(AdsPlugin.Instance.shownInterstitials);
+        Click(g.pauseDialogue, "HowToPlayBtn");
+        Assert.True(g.howToPlay.activeSelf); Assert.Equal(0, Time.timeScale);
+        Click(g.howToPlay, "BackBtn");
+        Assert.True(!g.howToPlay.activeSelf && g.pauseDialogue.activeSelf);
         Click(g.pauseDialogue, "ResumeBtn");
         Assert.Equal(1, Time.timeScale);
 
-        Click(g.pauseDialogue, "HowToPlayBtn");
-        Assert.True(g.howToPlay.activeSelf); Assert.Equal(0, Time.timeScale);
+        Time.timeScale = 0;
         g.improveScore();
         Assert.Equal(1, Time.timeScale);
         g.btn_Bonus();

@@ -59,10 +59,13 @@ public class PowerTests : GameTest
         AssertNoException();
     }
 
-    [Fact]
+    [Fact] // after a restart: each video grants its own reward once; the jump video leaves the lasers on
     public void J16_WatchVideoButtonsGrantTheChosenReward()
     {
-        GameSetup gs = Play();
+        Click(Play(2).pauseDialogue, "RestartBtn");
+        Run(1.6f);
+        GameSetup gs = Find<GameSetup>("GameManager");
+        gs.btn_Play();
         RobotTransformation rt = Rt();
         KnifeAttack ka = Find<KnifeAttack>("GameManager");
         GameObject jumpVideo = rt.rewarded_jump_button;
@@ -71,6 +74,7 @@ public class PowerTests : GameTest
         Assert.Equal(1, Time.timeScale);
         Assert.True(rt.jumpbtn.activeSelf);
         Assert.True(jumpVideo == null);
+        Assert.Equal(3, GameObject.FindGameObjectsWithTag("healthlight").Length);
 
         Click(ka.knife_btn);
         Assert.False(gs.knife.activeSelf);
@@ -89,8 +93,8 @@ public class PowerTests : GameTest
 
         LoadVideo();
         Click(gs.GotoNextLevelPanel, "WatchVideoBtn");
-        Assert.Equal(2, LevelSelection.LevelSelect);
-        Assert.Equal(2, PlayerPrefs.GetInt("Mission1LevelOpen"));
+        Assert.Equal(3, LevelSelection.LevelSelect);
+        Assert.Equal(3, PlayerPrefs.GetInt("Mission1LevelOpen"));
         AssertNoException();
     }
 
@@ -137,6 +141,7 @@ public class PowerTests : GameTest
         en[0].transform.position = new Vector3(0, 0, 11);
         en[1].transform.position = new Vector3(0, 0, 15);
         gs.gun.SetActive(true); gs.knife.SetActive(true); gs.rifle.SetActive(true);
+        Assert.True(ga.grenade_attackBtn.activeSelf);
         Click(ga.grenade_attackBtn);
         Assert.False(gs.gun.activeSelf || gs.knife.activeSelf || gs.rifle.activeSelf);
         Animator anim = gs.player.GetComponent<Animator>();
@@ -256,6 +261,7 @@ public class PowerTests : GameTest
         Click(gs.UseGunInLevel3Panel, "BackBtn");
         Assert.Equal(1, Time.timeScale);
         Assert.True(gs.controls.activeSelf);
+        Assert.True(gs.firing_btn.activeSelf);
         Click(gs.firing_btn);
         Assert.Equal(1, gs.gunhandler.shotsFired);
         AssertNoException();

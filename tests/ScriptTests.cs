@@ -91,11 +91,13 @@ public class ScriptTests : GameTest
     [Fact]
     public void J26_RotationWhilePaused_ObjectState_LightsHideAfter3s()
     {
-        ObjectRotation spin = null; ObjectState state = null; GameObject light = null;
+        ObjectRotation spin = null, tilted = null; ObjectState state = null; GameObject light = null;
         Scene("Stage1", 10, () =>
         {
             spin = Go("Fan").AddComponent<ObjectRotation>();
             spin.x = true; spin.speed = 90;
+            tilted = Go("Wheel").AddComponent<ObjectRotation>();
+            tilted.y = true; tilted.speed = 90; tilted.transform.rotation = Quaternion.Euler(30, 0, 0);
             state = Go("Switch").AddComponent<ObjectState>();
             state.specificGameobject = Go("Gate");
             light = Go("SirenLight", null, false);
@@ -104,6 +106,7 @@ public class ScriptTests : GameTest
         Time.timeScale = 0;
         Run(0.5f);
         Assert.Equal(45, spin.transform.eulerAngles.x, 2);
+        Assert.Equal(0, Vector3.Distance(Quaternion.Euler(30, 0, 0) * Vector3.up, tilted.transform.up), 3);
         state.ChangeStatus(false);
         Assert.False(state.specificGameobject.activeSelf);
         state.ChangeStatus(true);
