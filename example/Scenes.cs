@@ -14,21 +14,17 @@ public static partial class Scenes
     {
         if (registered) return;
         registered = true;
-        EngineHost.RegisterScene("Splash", 0, BuildSplash);
+        EngineHost.RegisterScene("Splash", 0, () => BuildLoader("MainMenu"));
         EngineHost.RegisterScene("MainMenu", 1, BuildMainMenu);
         EngineHost.RegisterScene("GamePlay", 2, BuildGamePlay);
-        EngineHost.RegisterScene("loadingScene", 3, BuildLoading);
+        EngineHost.RegisterScene("loadingScene", 3, () => BuildLoader("GamePlay"));
     }
 
-    static void BuildSplash()
+    // The splash and the loading screen between the prison and the city: the game's loader, the
+    // intro movie, then the next scene.
+    static void BuildLoader(string sceneToLoad)
     {
-        Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = "MainMenu";
-    }
-
-    // The loading screen between the prison and the city: the same loader, on to "GamePlay".
-    static void BuildLoading()
-    {
-        Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = "GamePlay";
+        Obj("SplashScreen").AddComponent<SplashScreen>().sceneToLoad = sceneToLoad;
     }
 
     static void BuildMainMenu()

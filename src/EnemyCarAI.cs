@@ -1,11 +1,8 @@
 using UnityEngine;
 
-public class EnemyCarAI : MonoBehaviour
+/// <summary>
+/// A police car's AI: follows its target as EnemyAI does.
+/// </summary>
+public class EnemyCarAI : EnemyAI
 {
-    public GameObject target;
-
-    public void UpdateTarget(GameObject newTarget)
-    {
-        target = newTarget;
-    }
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using GameAnalyticsSDK;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The game's state is static, as Unity's is: tests run one at a time.
@@ -37,12 +38,22 @@ public abstract class GameTest
 
     protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    protected static void Click(GameObject button) { button.GetComponent<Button>().onClick.Invoke(); }
+    protected static void Click(GameObject panel, string button) { Click(panel.transform.Find(button).gameObject); }
+
     /// <summary>Loads the game scene and runs it past Start.</summary>
     protected static GameSetup PlayGame()
     {
         EngineHost.Load("GamePlay");
         Run(0.1f);
         return Find<GameSetup>("GameManager");
+    }
+
+    /// <summary>Loads the game scene at a saved level, in the prison (city 0) or the city (1).</summary>
+    protected static GameSetup Level(int level, int city = 0)
+    {
+        PlayerPrefs.SetInt("Continue", 1); PlayerPrefs.SetInt("PlayerLastLevel", level); PlayerPrefs.SetInt("CityLevel", city);
+        return PlayGame();
     }
 
     protected static bool Sent(string designEvent)

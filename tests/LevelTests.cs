@@ -8,12 +8,6 @@ public class LevelTests : GameTest
 {
     static GamePlay Goals { get { return Find<GamePlay>("GameManager"); } }
     static HealthManager Hp(GameObject o) { return o.GetComponent<HealthManager>(); }
-    static void Click(GameObject parent, string button) { parent.transform.Find(button).GetComponent<Button>().onClick.Invoke(); }
-    static GameSetup Level(int level, int city = 0)
-    {
-        PlayerPrefs.SetInt("Continue", 1); PlayerPrefs.SetInt("PlayerLastLevel", level); PlayerPrefs.SetInt("CityLevel", city);
-        return PlayGame();
-    }
     static GameSetup Finish(GameSetup g) { g.LevelFinish(1f); Run(0.6f); return g; }
     static void KillAll()
     {

@@ -5,15 +5,12 @@ using Xunit;
 
 public class PowerTests : GameTest
 {
-    static void Click(GameObject b) { b.GetComponent<Button>().onClick.Invoke(); }
-    static void Click(GameObject panel, string b) { Click(panel.transform.Find(b).gameObject); }
     static void LoadVideo() { AdsPlugin.Instance.requestRewardedVideo(MediationSettings.rewardedAdUnitId); }
     static GameObject[] Enemies() { return GameObject.FindGameObjectsWithTag("Enemy"); }
     static RobotTransformation Rt() { return Find<RobotTransformation>("GameManager"); }
     static GameSetup Play(int level = 1)
     {
-        if (level > 1) { PlayerPrefs.SetInt("Continue", 1); PlayerPrefs.SetInt("PlayerLastLevel", level); }
-        GameSetup gs = PlayGame();
+        GameSetup gs = level > 1 ? Level(level) : PlayGame();
         gs.btn_Play();
         return gs;
     }
