@@ -20,6 +20,7 @@ public static partial class Scenes
         Hulk_rewarded_video hulkRV = hr.Hrv = gm.AddComponent<Hulk_rewarded_video>();
         hr.HealthRV = gm.AddComponent<HealthRewardedVideo>();
         hr.HealthRV.healthAmount = 20;
+        hr.trv = gm.AddComponent<TimerRewardedVideo>();
         KnifeAttack ka = hr.KA = gm.AddComponent<KnifeAttack>();
         hr.Rb = lrv.Rb = rt;
         hr.GS = gs;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -131,9 +132,11 @@ public class DailyBonus : MonoBehaviour
             DateTime A2;
 
             var strA = PlayerPrefs.GetString("Monster_First_TimeDate");
-            // This parses with the current culture, the same culture SaveFirstTime used to write
-            // the string. A string it cannot parse throws FormatException.
-            A2 = Convert.ToDateTime(strA);
+            // SaveFirstTime writes the date in the invariant culture, so a change of the device's
+            // region does not break it; a date that an earlier build wrote in the device's culture
+            // is read in that culture.
+            if (!DateTime.TryParse(strA, CultureInfo.InvariantCulture, DateTimeStyles.None, out A2))
+                A2 = Convert.ToDateTime(strA);
 
             // Calendar dates are compared, not elapsed time: a first launch at 23:59 and a check
             // at 00:01 the next day give diff 1.
@@ -191,8 +194,8 @@ public class DailyBonus : MonoBehaviour
             dailyBonuses[bonusID].bonusButton.interactable = false;
             PlayerPrefs.SetInt(TimeManagement.DONT_SHOW_AGAIN, 0);
             // This is stored as a ToBinary value string, while the first-launch date is stored as
-            // a plain DateTime string.
-            PlayerPrefs.SetString(TimeManagement.DAILY_BONUS_LAST_TIME, DateTime.Now.ToBinary().ToString());
+            // a date string; both in the invariant culture.
+            PlayerPrefs.SetString(TimeManagement.DAILY_BONUS_LAST_TIME, DateTime.Now.ToBinary().ToString(CultureInfo.InvariantCulture));
             // The index advances only up to the last bonus. With 4 bonuses, claiming ID 3 leaves
             // the number unchanged and clears the last-time key instead.
             if (bonusID < dailyBonuses.Length - 1)
@@ -224,7 +227,7 @@ public class DailyBonus : MonoBehaviour
 
         if (!PlayerPrefs.HasKey("Monster_First_TimeDate"))
         {
-            PlayerPrefs.SetString("Monster_First_TimeDate", DateTime.Now.ToString());
+            PlayerPrefs.SetString("Monster_First_TimeDate", DateTime.Now.ToString(CultureInfo.InvariantCulture));
         }
 
         if (!PlayerPrefs.HasKey("LastBuild"))
@@ -252,7 +255,8 @@ public class DailyBonus : MonoBehaviour
             DateTime A2;
 
             var strA = PlayerPrefs.GetString("Monster_First_TimeDate");
-            A2 = Convert.ToDateTime(strA);
+            if (!DateTime.TryParse(strA, CultureInfo.InvariantCulture, DateTimeStyles.None, out A2))
+                A2 = Convert.ToDateTime(strA);
 
             int diff = (DateTime.Now.Date - A2.Date).Days;
 

@@ -22,9 +22,9 @@ public class Decrease_Enemy_Health_on_knife : MonoBehaviour {
 	public void OnTriggerEnter(Collider other){
 			if (other.gameObject.tag == "Enemy") {
 				other.gameObject.GetComponent<HealthManager> ().currentHealth = 0;
-				Instantiate (bloodparticle);
-				bloodparticle.Play ();
-				bloodparticle.transform.position = other.transform.position;
+				ParticleSystem blood = Instantiate (bloodparticle);
+				blood.Play ();
+				blood.transform.position = other.transform.position;
 			} 
 	}
 

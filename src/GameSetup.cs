@@ -670,7 +670,7 @@ public class GameSetup : MonoBehaviour
                 Joystic.enable = false;
                 JoystickEvent.isMoving = false;
             }
-            StartCoroutine(LevelFinishDelay(0.5f));
+            StartCoroutine(LevelFinishDelay(timeDelay));
 
             GameAnalytics.NewDesignEvent("UI_Navigation:LevelComplete_Panel:Panel_Opened", 0);
 
@@ -882,7 +882,19 @@ public class GameSetup : MonoBehaviour
             MissionSelection.MissionSelect++;
         }
         audioSource.PlayOneShot(buttonSound);
-        LevelSelection.LevelSelect++;
+        // As in btn_next, prison level 5 leads to the city. The level is saved, because the
+        // reloaded scene's Awake reads it from the save while Continue is 1.
+        if (LevelSelection.LevelSelect == 5)
+        {
+            PlayerPrefs.SetInt("CityLevel", 1);
+            LevelSelection.LevelSelect = 1;
+            PlayerPrefs.SetInt("Continue", 0);
+        }
+        else
+        {
+            LevelSelection.LevelSelect++;
+        }
+        SaveGameState.SaveLastPosition(player.activeSelf ? player.transform : Playerhulk.transform, LevelSelection.LevelSelect);
 
         // LoadScene takes effect at the end of the frame, so the code below it still runs in this
         // scene and uses the old levelNo.
@@ -949,11 +961,11 @@ public class GameSetup : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        // Quitting saves under the next level and unlocks it, the same way a finish does, even if
-        // the level was not cleared.
-        SaveGameState.SaveLastPosition(player.activeSelf ? player.transform : Playerhulk.transform, LevelSelection.LevelSelect + 1);
+        // Quitting saves under the next level and unlocks it, the same way a finish does, only
+        // once the level is cleared; otherwise it saves under this level.
+        SaveGameState.SaveLastPosition(player.activeSelf ? player.transform : Playerhulk.transform, LevelSelection.LevelSelect + (isLevelFinish ? 1 : 0));
 
-        if (PlayerPrefs.GetInt("Mission" + MissionSelection.MissionSelect + "LevelOpen") < (levelNo - ((MissionSelection.MissionSelect - 1) * 5)) + 1)
+        if (isLevelFinish && PlayerPrefs.GetInt("Mission" + MissionSelection.MissionSelect + "LevelOpen") < (levelNo - ((MissionSelection.MissionSelect - 1) * 5)) + 1)
         {
             PlayerPrefs.SetInt("Mission" + MissionSelection.MissionSelect + "LevelOpen", (levelNo - ((MissionSelection.MissionSelect - 1) * 5) + 1));
         }

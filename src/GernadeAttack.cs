@@ -114,8 +114,8 @@ public class GernadeAttack : MonoBehaviour {
 	}
 	public IEnumerator gernadeAnim_false()
 	{
-		anim.applyRootMotion = false;
 		yield return new WaitForSeconds (grenadeThrowDuration);
+		anim.applyRootMotion = false;
 		anim.SetBool ("gernade_throw", false);
 	}
 

@@ -66,6 +66,9 @@ public class HandlingRewarded : MonoBehaviour
 		if (HealthRewardedVideo.healthincreasebool) {
 			HealthRV.health_increase ();
 		}
+		if (TimerRewardedVideo.timer_rewarded_video_bool) {
+			trv.time_increase ();
+		}
 		if (KnifeAttack.KnifeAttckbool) {
 			KA.CollectedKnife ();
 		}

@@ -16,6 +16,7 @@ public class MainMenuFTUE : MonoBehaviour
     public GameObject tutorialPanel;
     private int tutorialButtonCounter;
     private bool isClicked;
+    private Sequence seq;
     // Start is called before the first frame update
     void Start()
     {
@@ -59,7 +60,12 @@ public class MainMenuFTUE : MonoBehaviour
     }
     private void CreateSequenceTween(Transform t,Transform toMoveTransform, float timeToComplete)
     {
-        Sequence seq = DOTween.Sequence();
+        // The previous step's pulse stops, so only this step's tweens drive the image.
+        if (seq != null)
+        {
+            seq.Kill();
+        }
+        seq = DOTween.Sequence();
         // The pointer moves for 0.3 s, then the hint text appears, then it pulses between scale 1
         // and 1.2 with yoyo loops.
         seq.Append(t.DOMove(toMoveTransform.position, timeToComplete)).AppendCallback(ShowTutorialText).Append(t.DOScale(new Vector3(1,1,0),0.3f)).Append(t.DOScale(new Vector3(1.2f, 1.2f, 0), 1.2f).SetLoops(10000,LoopType.Yoyo).SetEase(Ease.Linear));

@@ -25,7 +25,6 @@ public class RagdollEffect : MonoBehaviour {
 	/// </summary>
 	public void RagdollStatus(bool value)
 	{
-		GetComponent<Rigidbody>().isKinematic = value;
 		GetComponent<CapsuleCollider>().enabled = !value;
 		GetComponent<Animator>().enabled = !value;
 
@@ -33,5 +32,7 @@ public class RagdollEffect : MonoBehaviour {
 		{
 			rb.isKinematic = !value;
 		}
+		// Set after the loop, which also holds this object's own Rigidbody.
+		GetComponent<Rigidbody>().isKinematic = value;
 	}
 }

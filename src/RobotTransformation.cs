@@ -171,6 +171,8 @@ public class RobotTransformation : MonoBehaviour
             transformationBtn.SetActive(true);
             
             basicCharacter.SetActive(true);
+            Map.m_Target = basicCharacter;
+            PlayerPrefs.SetInt("Robo", 0);
         }
 
         // These refreshes run after the SetActive calls above, so they see the form that is now
@@ -179,7 +181,7 @@ public class RobotTransformation : MonoBehaviour
 
         isTransformed = !isTransformed;
         joyStickScript.AssignCharacter();
-        UpdateEnemyTarget(basicRobot);
+        UpdateEnemyTarget(isTransformed ? basicRobot : basicCharacter);
       
         if (Tutorial.isTutorialMode)
         {

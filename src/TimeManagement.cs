@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -19,8 +20,8 @@ public class TimeManagement : MonoBehaviour
         instance = this;
         if (PlayerPrefs.HasKey(DAILY_BONUS_LAST_TIME))
         {
-            // DailyBonus stores the time as DateTime.ToBinary() text.
-            bonusTimeDifference = DateTime.Now - DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(DAILY_BONUS_LAST_TIME)));
+            // DailyBonus stores the time as DateTime.ToBinary() text in the invariant culture.
+            bonusTimeDifference = DateTime.Now - DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(DAILY_BONUS_LAST_TIME), CultureInfo.InvariantCulture));
         }
     }
 }

@@ -8,7 +8,7 @@ public class LevelTests : GameTest
 {
     static GamePlay Goals { get { return Find<GamePlay>("GameManager"); } }
     static HealthManager Hp(GameObject o) { return o.GetComponent<HealthManager>(); }
-    static GameSetup Finish(GameSetup g) { g.LevelFinish(1f); Run(0.6f); return g; }
+    static GameSetup Finish(GameSetup g) { g.LevelFinish(1f); Run(1.1f); return g; }
     static void KillAll()
     {
         foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy")) Hp(e).currentHealth = 0;
@@ -108,13 +108,13 @@ public class LevelTests : GameTest
         AssertNoException();
     }
 
-    [Fact] // level 1, health 80, 4 targets: 910 coins, dialog after 0.5 s, level 2 opened, paid once; level 5 opens mission 2; discount on prison level 2 only
+    [Fact] // level 1, health 80, 4 targets: 910 coins, dialog after 1 s, level 2 opened, paid once; level 5 opens mission 2; discount on prison level 2 only
     public void J10_LevelComplete_CoinsAndUnlock()
     {
         GameSetup g = PlayGame();
         Hp(g.player).currentHealth = 80;
         g.LevelFinish(1f);
-        Run(0.4f);
+        Run(0.9f);
         Assert.False(g.successDialogue.activeSelf);
         Run(0.2f);
         Assert.True(g.successDialogue.activeSelf);
@@ -233,8 +233,10 @@ public class LevelTests : GameTest
         Click(g.Lvl4and5Statement, "BackBtn");
         Assert.False(g.Lvl4and5Statement.activeSelf); Assert.Equal(1, Time.timeScale);
 
+        g.player.transform.position = new Vector3(5, 0, 6);
         EngineHost.Quit();
-        Assert.Equal(2, PlayerPrefs.GetInt("PlayerLastLevel"));
+        Assert.Equal("(5.00, 0.00, 6.00)", PlayerPrefs.GetString("PlayerLastPosition"));
+        Assert.Equal(1, PlayerPrefs.GetInt("PlayerLastLevel"));
         Click(g.pauseDialogue, "RestartBtn");
         Run(1.6f);
         GameSetup again = Find<GameSetup>("GameManager");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using GameAnalyticsSDK;
 using GameAnalyticsSDK.Events;
@@ -13,7 +14,7 @@ public class MenuTests : GameTest
 
     static DailyBonus Menu(float run, int daysAgo = -1)
     {
-        if (daysAgo >= 0) PlayerPrefs.SetString("Monster_First_TimeDate", DateTime.Now.AddDays(-daysAgo).ToString());
+        if (daysAgo >= 0) PlayerPrefs.SetString("Monster_First_TimeDate", DateTime.Now.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture));
         EngineHost.Load("MainMenu");
         Run(run);
         return Find<DailyBonus>("DailyBonus");
@@ -62,6 +63,10 @@ public class MenuTests : GameTest
         Assert.Equal(1, Pref("MainMenuFTUCompleted"));
         Run(0.1f);
         b.onClick.Invoke();
+        Run(0.55f);
+        Vector3 scale = t.tutorialImage.transform.localScale;
+        Run(0.1f);
+        Assert.Equal(scale, t.tutorialImage.transform.localScale);
         foreach (string s in new[] { "Touch to rotate camera!", "Press this to active feature!", "Press this to perform action!" })
         {
             Run(0.9f);
@@ -101,6 +106,26 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("CashPref", 500);
         Menu(0);
         AssertAllOpen();
+        AssertNoException();
+    }
+
+    [Fact]
+    public void J3_Rules_RegionChangedSinceFirstLaunch()
+    {
+        CultureInfo was = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Menu(0);
+            CultureInfo.CurrentCulture = new CultureInfo("fi-FI");
+            DailyBonus b = Menu(1.1f);
+            Assert.Equal(200, Pref("CashPref"));
+            b.GiveBonus(0);
+            Assert.False(b.dailyBonuses[0].bonusButton.interactable);
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            Menu(0);
+        }
+        finally { CultureInfo.CurrentCulture = was; }
         AssertNoException();
     }
 

@@ -53,6 +53,15 @@ public class PowerTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("Robo"));
         Assert.All(Enemies(), e => Assert.Same(p, e.GetComponent<EnemyAI>().target));
         Assert.True(rt.transformationBtn.activeSelf && rt.Gun.activeSelf);
+
+        Click(rt.transformationBtn);
+        Run(3.6f);
+        rt.Transformation();
+        Run(3.6f);
+        Assert.True(p.activeSelf && !robot.activeSelf);
+        Assert.Same(p, rt.Map.m_Target);
+        Assert.Equal(0, PlayerPrefs.GetInt("Robo"));
+        Assert.All(Enemies(), e => Assert.Same(p, e.GetComponent<EnemyAI>().target));
         AssertNoException();
     }
 
@@ -88,10 +97,24 @@ public class PowerTests : GameTest
         Run(3.6f);
         Assert.True(gs.Playerhulk.activeSelf);
 
+        Find<HandlingRewarded>("GameManager").WatchVideoToIncreaseTime();
+        LoadVideo();
+        rt.WatchRewardedVideo();
+        Assert.Equal(1, Time.timeScale);
+
         LoadVideo();
         Click(gs.GotoNextLevelPanel, "WatchVideoBtn");
         Assert.Equal(3, LevelSelection.LevelSelect);
         Assert.Equal(3, PlayerPrefs.GetInt("Mission1LevelOpen"));
+        Run(5.2f);
+        Assert.Equal("Level 03", Find<GameSetup>("GameManager").levelNoText.text);
+
+        LoadVideo();
+        Click(Level(5).GotoNextLevelPanel, "WatchVideoBtn");
+        Run(5.2f);
+        gs = Find<GameSetup>("GameManager");
+        Assert.Equal("Level 01", gs.levelNoText.text);
+        Assert.Equal(GameSetup.messagesCity[0], gs.missionStatement.text);
         AssertNoException();
     }
 
@@ -174,7 +197,9 @@ public class PowerTests : GameTest
         Run(0.1f);
         Assert.Equal(0, e.GetComponent<HealthManager>().currentHealth);
         Assert.Equal(1, GamePlay.targetCount);
-        Assert.True(blood.isPlaying);
+        ParticleSystem clone = GameObject.Find("BloodParticle(Clone)").GetComponent<ParticleSystem>();
+        Assert.True(clone.isPlaying && !blood.isPlaying);
+        Assert.Equal(e.transform.position, clone.transform.position);
         AssertNoException();
     }
 
@@ -215,9 +240,11 @@ public class PowerTests : GameTest
         Run(0.1f);
         ragdoll.RagdollStatus(true);
         Assert.False(anim.enabled || capsule.enabled);
+        Assert.True(body.GetComponent<Rigidbody>().isKinematic);
         Assert.All(parts, r => Assert.False(r.isKinematic));
         ragdoll.RagdollStatus(false);
         Assert.True(anim.enabled && capsule.enabled);
+        Assert.False(body.GetComponent<Rigidbody>().isKinematic);
         Assert.All(parts, r => Assert.True(r.isKinematic));
         AssertNoException();
     }

@@ -52,6 +52,9 @@ namespace DG.Tweening
             playing.Add(this);
         }
 
+        // Stops the tween where it is.
+        public void Kill() => playing.Remove(this);
+
         // Moves the tween on by deltaTime seconds. Gives back -1 while it is still playing, the time
         // left over once it has completed, or NaN when its target was destroyed: it is dropped.
         internal abstract float Advance(float deltaTime);
