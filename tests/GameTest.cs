@@ -28,6 +28,7 @@ public abstract class GameTest
         LaserRewardedVideo.LASERRewardedVideobool = false;
         Hulk_rewarded_video.hulkrewardedbool = false;
         HealthRewardedVideo.healthincreasebool = false;
+        TimerRewardedVideo.timer_rewarded_video_bool = false;
         KnifeAttack.KnifeAttckbool = false;
         KnifeAttack.KnifeVideoBool = false;
         GameSetup.move_to_next_level_bool = false;
