@@ -18,7 +18,7 @@ public class LevelTests : GameTest
     static void ClearLevel5(GameSetup g) { KillAll(); Walk(g, Goals.keys[4]); Walk(g, Goals.destinations[4]); }
 
     [Fact] // fresh start at level 1; a saved level 3; the robot and city texts from prefs
-    public void J7_LevelSetUp_FromSaveOrLevel1()
+    public void LevelSetUp_FromSaveOrLevel1()
     {
         GameSetup g = PlayGame();
         Vector3 spawn = g.PlayerSpawnPoints[0].transform.position;
@@ -47,7 +47,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // prison: enemies down -> key -> door -> finish; city: at the target count; level 5: after its cutscene or at once
-    public void J8_Goals_PrisonCityAndLevel5()
+    public void Goals_PrisonCityAndLevel5()
     {
         GameSetup g = PlayGame();
         GamePlay gp = Goals;
@@ -85,7 +85,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // keys and doors count once, turn off, leave the minimap; keys 2 and 3 unlock weapons
-    public void J9_Pickups_CountOnceAndUnlock()
+    public void Pickups_CountOnceAndUnlock()
     {
         GameSetup g = PlayGame();
         GamePlay gp = Goals;
@@ -109,7 +109,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // level 1, health 80, 4 targets: 910 coins, dialog after 1 s, level 2 opened, paid once; level 5 opens mission 2; discount on prison level 2 only
-    public void J10_LevelComplete_CoinsAndUnlock()
+    public void LevelComplete_CoinsAndUnlock()
     {
         GameSetup g = PlayGame();
         Hp(g.player).currentHealth = 80;
@@ -137,7 +137,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // btn_next sets level 2 up in place; after prison level 5 it goes to the city
-    public void J11_NextLevel_InPlaceThenCity()
+    public void NextLevel_InPlaceThenCity()
     {
         GameSetup g = PlayGame();
         KillAll();
@@ -168,7 +168,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // death: position saved, UI cleared, fail dialog 1 s later; revive by button and by video; cross on the offer ends the game
-    public void J12_Death_FailDialogAndRevive()
+    public void Death_FailDialogAndRevive()
     {
         GameSetup g = PlayGame();
         g.btn_Play();
@@ -204,7 +204,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // Escape pauses only in play; resume, how-to-play, bonus panel, main menu, restart, quit
-    public void J13_PauseAndMenuButtons()
+    public void PauseAndMenuButtons()
     {
         GameSetup g = PlayGame();
         EngineHost.PressKey(KeyCode.Escape); Run(0.1f);
@@ -252,7 +252,7 @@ public class LevelTests : GameTest
     }
 
     [Fact] // coins spent; unlock-all at 10000+ only; remove-ads at 20000+ only; health +20 in either form
-    public void J14_Coins_UnlockRemoveAdsHealth()
+    public void Coins_UnlockRemoveAdsHealth()
     {
         GameSetup g = PlayGame();
         PlayerPrefs.SetInt("CashPref", 10299);

@@ -33,7 +33,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J1_SplashPlaysMovieThenLoadsMainMenuAfter5s()
+    public void SplashPlaysMovieThenLoadsMainMenuAfter5s()
     {
         EngineHost.Load("Splash");
         Run(0.1f);
@@ -47,7 +47,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_FirstTimeTourThreeStepsThenDone()
+    public void FirstTimeTourThreeStepsThenDone()
     {
         Menu(0.55f);
         MainMenuFTUE t = Find<MainMenuFTUE>("MainMenuFTUE");
@@ -81,7 +81,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_DailyBonusFreshInstallGives200CashAndShowsBonus0()
+    public void DailyBonusFreshInstallGives200CashAndShowsBonus0()
     {
         DailyBonus b = Menu(1.1f);
         Assert.Equal(200, Pref("CashPref"));
@@ -93,7 +93,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_Rules_ThreeDaysBackAllRewardsOnce_EarlierBuildGetsAllAtOnce()
+    public void DailyBonusThreeDaysBackAllRewardsOnce_EarlierBuildGetsAllAtOnce()
     {
         DailyBonus b = Menu(1.1f, 3);
         AssertAllOpen();
@@ -110,7 +110,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_Rules_RegionChangedSinceFirstLaunch()
+    public void DailyBonusAfterRegionChangedSinceFirstLaunch()
     {
         CultureInfo was = CultureInfo.CurrentCulture;
         try
@@ -130,7 +130,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_Rules_GiveBonusLevelsUnlockOpensFromDay1Only()
+    public void GiveBonusLevelsUnlockOpensFromDay1Only()
     {
         DailyBonus b = Menu(1.1f, 1);
         AssertOnly(b, 1);
@@ -148,7 +148,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_RemoveAdsButtonHiddenOnceAdsRemoved()
+    public void RemoveAdsButtonHiddenOnceAdsRemoved()
     {
         foreach (bool removed in new[] { false, true })
         {
@@ -160,7 +160,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_PrivacyPanelHidesBannerAndClearsFlag2sAfterClose()
+    public void PrivacyPanelHidesBannerAndClearsFlag2sAfterClose()
     {
         Menu(0.1f);
         MoPubAds.showBanner();
@@ -180,7 +180,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_ProgressionEventsWithAndWithoutScore()
+    public void ProgressionEventsWithAndWithoutScore()
     {
         GA_Progression.NewEvent(GAProgressionStatus.Complete, "M1", "L2", 7, null);
         GA_Progression.NewEvent(GAProgressionStatus.Fail, "M1", 0, null);

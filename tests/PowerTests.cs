@@ -16,7 +16,7 @@ public class PowerTests : GameTest
     }
 
     [Fact] // level 1 unbought: unlock panel only; level 2: robot 3.5 s on, prisoner 1 s after prisoner()
-    public void J15_RobotTransformationAndBack()
+    public void RobotTransformationAndBack()
     {
         GameSetup gs = Play();
         Click(Rt().transformationBtn);
@@ -66,7 +66,7 @@ public class PowerTests : GameTest
     }
 
     [Fact] // after a restart: each video grants its own reward once; the jump video leaves the lasers on
-    public void J16_WatchVideoButtonsGrantTheChosenReward()
+    public void WatchVideoButtonsGrantTheChosenReward()
     {
         Click(Play(2).pauseDialogue, "RestartBtn");
         Run(1.6f);
@@ -119,7 +119,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J17_LaserLightsOff()
+    public void LaserLightsOff()
     {
         PlayerPrefs.SetInt("Robo", 1);
         GameSetup gs = Play();
@@ -146,7 +146,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J18_GrenadePanelThrowFuseAndBlast()
+    public void GrenadePanelThrowFuseAndBlast()
     {
         GameSetup gs = Play();
         GernadeAttack ga = Find<GernadeAttack>("Player");
@@ -182,7 +182,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J19_KnifeKillsEnemyItTouches()
+    public void KnifeKillsEnemyItTouches()
     {
         GameSetup gs = Play();
         gs.knife.SetActive(true);
@@ -204,7 +204,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J20_TrapKillsAllEnemiesWhenPlayerEnters()
+    public void TrapKillsAllEnemiesWhenPlayerEnters()
     {
         GameSetup gs = Play();
         GameObject[] en = Enemies();
@@ -222,7 +222,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J21_RagdollOnAndOff()
+    public void RagdollOnAndOff()
     {
         PlayGame();
         GameObject body = new GameObject("Ragdoll");
@@ -250,7 +250,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J22_TapEnemyToFaceIt()
+    public void TapEnemyToFaceIt()
     {
         GameSetup gs = Play();
         Transform p = gs.player.transform;
@@ -270,7 +270,7 @@ public class PowerTests : GameTest
     }
 
     [Fact]
-    public void J23_GunPanelAndFiring()
+    public void GunPanelAndFiring()
     {
         GameSetup gs = Play();
         gs.knife.SetActive(true);

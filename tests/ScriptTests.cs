@@ -52,7 +52,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J24_MoveTowardsVisitsEachWaypointInOrderThenFinishesLevel()
+    public void MoveTowardsVisitsEachWaypointInOrderThenFinishesLevel()
     {
         GameSetup.isLevelFinish = false;
         Vector3[] points = { V(0, 2), V(2, 2), V(2, 0) };
@@ -71,7 +71,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J25_MiniMapCameraFollowsSelectedPlayerAtFixedHeight()
+    public void MiniMapCameraFollowsSelectedPlayerAtFixedHeight()
     {
         PlayerSelection.SelectCount = 1;
         PlayGame();
@@ -89,7 +89,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J26_RotationWhilePaused_ObjectState_LightsHideAfter3s()
+    public void RotationWhilePaused_ObjectState_LightsHideAfter3s()
     {
         ObjectRotation spin = null, tilted = null; ObjectState state = null; GameObject light = null;
         Scene("Stage1", 10, () =>
@@ -120,7 +120,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J27_TextTypingTypesLevelStoryWithSound_HidesWhenDone_Skip()
+    public void TextTypingTypesLevelStoryWithSound_HidesWhenDone_Skip()
     {
         TextTyping t = Story("Stage1", 10);
         Run(1.02f);
@@ -141,7 +141,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J28_MissionStoryShowsImagesAndTextsByClipLengths_ThenStartsGame_Skip()
+    public void MissionStoryShowsImagesAndTextsByClipLengths_ThenStartsGame_Skip()
     {
         MissionStory story = null; GameObject cam = null;
         AudioClip C(string n, int s) => AudioClip.Create(n, s * 1000, 1, 1000, false);
@@ -173,7 +173,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void J29_MoreAppsRateUsChangeSceneUnlockAllMonsters()
+    public void MoreAppsRateUsChangeSceneUnlockAllMonsters()
     {
         GameSetup game = PlayGame();
         game.more_apps();
@@ -193,7 +193,7 @@ public class ScriptTests : GameTest
 
     // Inspector fallbacks: waypoints without MovingPoints, minimap target for no matching player, story of a level without one.
     [Fact]
-    public void Rules_InspectorWaypointArray_MiniMapKeepsTargetForUnknownSelection_StoryTextForLevelWithoutStory()
+    public void InspectorWaypointArray_MiniMapKeepsTargetForUnknownSelection_StoryTextForLevelWithoutStory()
     {
         Vector3[] points = { V(3, 0), V(3, 3) };
         MoveTowards mover = Mover(points, false);
