@@ -76,7 +76,7 @@ public class PowerTests : GameTest
         KnifeAttack ka = Find<KnifeAttack>("GameManager");
         GameObject jumpVideo = rt.rewarded_jump_button;
         Click(jumpVideo);
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.Equal(1, Time.timeScale);
         Assert.True(rt.jumpbtn.activeSelf);
         Assert.True(jumpVideo == null);

@@ -79,11 +79,11 @@ public class ScriptTests : GameTest
         Transform robot = cam.player[1];
         robot.position = new Vector3(30, 5, -40);
         robot.eulerAngles = new Vector3(0, 90, 0);
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.Equal(new Vector3(30, 80, -40), cam.transform.position);
         Assert.Equal(0, cam.transform.eulerAngles.y, 3);
         cam.rotataion = true;
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.Equal(90, cam.transform.eulerAngles.y, 3);
         AssertNoException();
     }
@@ -133,7 +133,7 @@ public class ScriptTests : GameTest
         Assert.False(t.gameObject.activeSelf);
 
         t = Story("Stage6", 11);
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.StartsWith("Cop: Your brother is involved in drug dealing? \nRB: yes.", t.StoryText);
         t.Skip();
         Assert.False(t.gameObject.activeSelf);
@@ -144,15 +144,15 @@ public class ScriptTests : GameTest
     public void MissionStoryShowsImagesAndTextsByClipLengths_ThenStartsGame_Skip()
     {
         MissionStory story = null; GameObject cam = null;
-        AudioClip C(string n, int s) => AudioClip.Create(n, s * 1000, 1, 1000, false);
+        AudioClip Clip(string name, int seconds) => AudioClip.Create(name, seconds * 1000, 1, 1000, false);
         Scene("MissionStory", 12, () =>
         {
             GameObject go = Go("Story");
             go.AddComponent<AudioSource>(); story = go.AddComponent<MissionStory>();
             story.Images = new[] { Go("Image1", go.transform, false), Go("Image2", go.transform, false) };
-            GameObject[] T(int i) => new[] { Go("Text1", story.Images[i].transform, false), Go("Text2", story.Images[i].transform, false) };
-            story.text1 = T(0); story.text2 = T(1);
-            story.audioClip1 = new[] { C("a1", 1), C("a2", 2) }; story.audioClip2 = new[] { C("b1", 1), C("b2", 1) };
+            GameObject[] Texts(int i) => new[] { Go("Text1", story.Images[i].transform, false), Go("Text2", story.Images[i].transform, false) };
+            story.text1 = Texts(0); story.text2 = Texts(1);
+            story.audioClip1 = new[] { Clip("a1", 1), Clip("a2", 2) }; story.audioClip2 = new[] { Clip("b1", 1), Clip("b2", 1) };
             story.MainCamera = cam = Go("Main Camera", null, false);
         });
         // Shown images, image 1's texts, image 2's texts, then the clip playing.
@@ -181,11 +181,11 @@ public class ScriptTests : GameTest
         Assert.Equal(new[] { "https://play.google.com/store/apps/developer?id=Sample%20Studio&hl=en",
             "https://play.google.com/store/apps/details?id=com.example.game&hl=en" }, Application.OpenedURLs);
         game.ChangeScene(1);
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 
         PlayGame().Unlock_all_monsters_ButtonPressed();
-        Run(0.02f);
+        Run(EngineHost.StepLength);
         Assert.Equal("PlayerSelection", SceneManager.GetActiveScene().name);
         Assert.Equal(1, PlayerPrefs.GetInt("gotoPlayerSelection"));
         AssertNoException();
