@@ -129,18 +129,18 @@ public class DailyBonus : MonoBehaviour
         // Give the bonus
         if (PlayerPrefs.HasKey("Monster_First_TimeDate"))
         {
-            DateTime A2;
+            DateTime firstLaunchDate;
 
-            var strA = PlayerPrefs.GetString("Monster_First_TimeDate");
+            var firstLaunchText = PlayerPrefs.GetString("Monster_First_TimeDate");
             // SaveFirstTime writes the date in the invariant culture, so a change of the device's
             // region does not break it; a date that an earlier build wrote in the device's culture
             // is read in that culture.
-            if (!DateTime.TryParse(strA, CultureInfo.InvariantCulture, DateTimeStyles.None, out A2))
-                A2 = Convert.ToDateTime(strA);
+            if (!DateTime.TryParse(firstLaunchText, CultureInfo.InvariantCulture, DateTimeStyles.None, out firstLaunchDate))
+                firstLaunchDate = Convert.ToDateTime(firstLaunchText);
 
             // Calendar dates are compared, not elapsed time: a first launch at 23:59 and a check
             // at 00:01 the next day give diff 1.
-            int diff = (DateTime.Now.Date - A2.Date).Days;
+            int diff = (DateTime.Now.Date - firstLaunchDate.Date).Days;
 
             switch (dailyBonuses[bonusID].bonusType)
             {
@@ -252,13 +252,13 @@ public class DailyBonus : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (PlayerPrefs.HasKey("Monster_First_TimeDate"))
         {
-            DateTime A2;
+            DateTime firstLaunchDate;
 
-            var strA = PlayerPrefs.GetString("Monster_First_TimeDate");
-            if (!DateTime.TryParse(strA, CultureInfo.InvariantCulture, DateTimeStyles.None, out A2))
-                A2 = Convert.ToDateTime(strA);
+            var firstLaunchText = PlayerPrefs.GetString("Monster_First_TimeDate");
+            if (!DateTime.TryParse(firstLaunchText, CultureInfo.InvariantCulture, DateTimeStyles.None, out firstLaunchDate))
+                firstLaunchDate = Convert.ToDateTime(firstLaunchText);
 
-            int diff = (DateTime.Now.Date - A2.Date).Days;
+            int diff = (DateTime.Now.Date - firstLaunchDate.Date).Days;
 
             if (diff >= 0 && !PlayerPrefs.HasKey("Coins_Rewarded_Given"))
             {

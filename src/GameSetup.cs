@@ -695,8 +695,8 @@ public class GameSetup : MonoBehaviour
         // Coins are (300 + remaining health) * 2 plus 50 for each target beyond the first. For
         // example, health 80 and maxTarget 4 gives (300 + 80) * 2 + 3 * 50 = 910. Health is cast
         // to int before doubling, so fractions are dropped.
-        int conisEarned = (300 + (int)(player.activeSelf ? player : Playerhulk).GetComponent<HealthManager>().currentHealth) * 2 + (GetComponent<GamePlay>().maxTarget - 1) * 50;
-        PlayerPrefs.SetInt("CashPref", PlayerPrefs.GetInt("CashPref") + conisEarned);
+        int coinsEarned = (300 + (int)(player.activeSelf ? player : Playerhulk).GetComponent<HealthManager>().currentHealth) * 2 + (GetComponent<GamePlay>().maxTarget - 1) * 50;
+        PlayerPrefs.SetInt("CashPref", PlayerPrefs.GetInt("CashPref") + coinsEarned);
         try
         {
             if (PlayerPrefs.GetInt("CityLevel") == 1 && LevelSelection.LevelSelect == 5)
@@ -721,7 +721,7 @@ public class GameSetup : MonoBehaviour
             DiscountDialog.SetActive(true);
             PlayerPrefs.SetInt("DiscountIAP", 1);
         }
-        successCoinText.text = string.Empty + conisEarned;
+        successCoinText.text = string.Empty + coinsEarned;
         // The current pose is saved under the next level number, so Continue resumes at the next
         // level.
         SaveGameState.SaveLastPosition(player.activeSelf ? player.transform : Playerhulk.transform, LevelSelection.LevelSelect + 1);

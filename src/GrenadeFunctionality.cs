@@ -38,11 +38,11 @@ public class GrenadeFunctionality : MonoBehaviour {
 		Collider[] colliders = Physics.OverlapSphere(transform.position, radius);
 		foreach(Collider nearByObject in colliders)
 		{
-			HealthManager nearbyOBJ = nearByObject.GetComponent<HealthManager>();
+			HealthManager nearbyHealth = nearByObject.GetComponent<HealthManager>();
 
-			if(nearbyOBJ != null)
+			if(nearbyHealth != null)
 			{
-				nearbyOBJ.currentHealth = 0f;
+				nearbyHealth.currentHealth = 0f;
 			}
 
 		}

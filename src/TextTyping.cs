@@ -7,7 +7,7 @@ public class TextTyping : MonoBehaviour
 {
     public string StoryText = string.Empty;
     public AudioClip clip;
-    int l;
+    int letterIndex;
 
     public Text StoryBoard;
     public AudioSource audioSource;
@@ -92,10 +92,10 @@ public class TextTyping : MonoBehaviour
 
     public void missionOne(string st)
     {
-        if (l < st.Length)
+        if (letterIndex < st.Length)
         {
-            StoryBoard.text = StoryBoard.text + StoryText[l];
-            l++;
+            StoryBoard.text = StoryBoard.text + StoryText[letterIndex];
+            letterIndex++;
         }
         else
         {
