@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The level chosen on the level selection screen (not in this commit).
+/// The level chosen on the level selection screen (not in this repository).
 /// </summary>
 public class LevelSelection : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The mission chosen on the mission selection screen (not in this commit). Mission 1 holds
+/// The mission chosen on the mission selection screen (not in this repository). Mission 1 holds
 /// levels 1 to 5.
 /// </summary>
 public class MissionSelection : MonoBehaviour

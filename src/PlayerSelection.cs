@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The player chosen on the player selection screen (not in this commit).
+/// The player chosen on the player selection screen (not in this repository).
 /// </summary>
 public class PlayerSelection : MonoBehaviour
 {

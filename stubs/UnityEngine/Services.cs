@@ -60,7 +60,7 @@ namespace UnityEngine
         public static void Save() { }
     }
 
-    // The game's Resources folder is not in this commit: each load is a blank asset named after the path.
+    // The game's Resources folder is not in this repository: each load is a blank asset named after the path.
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object
@@ -86,7 +86,7 @@ namespace UnityEngine
 
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
 
-    // The intro movie is not in this commit: playing it is logged and remembered.
+    // The intro movie is not in this repository: playing it is logged and remembered.
     public static class Handheld
     {
         public static readonly List<string> PlayedMovies = new List<string>();
